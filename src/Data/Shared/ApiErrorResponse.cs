@@ -1,0 +1,16 @@
+using System.Text.Json.Serialization;
+
+namespace Evvovel.Core.Data.Shared;
+
+/// <summary>
+/// Body shape for API errors of the form {"error": "..."}.
+/// </summary>
+internal class ApiErrorResponse
+{
+    [JsonPropertyName("error")]
+    internal string Error
+    {
+        get;
+        set;
+    }
+}

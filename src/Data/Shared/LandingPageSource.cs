@@ -1,0 +1,37 @@
+using System.ComponentModel;
+
+namespace Evvovel.Core.Data.Shared
+{
+    /// <summary>
+    /// These are based on MediaLibraryParentEntityType
+    /// </summary>
+    public enum LandingPageSimulationMode:int
+    {
+        /// <summary>
+        /// Isolated and Testing share the value 10, so they compare equal and converting 10 back to
+        /// a name is ambiguous.
+        /// </summary>
+        [Description("Unknown")]
+        None = 0,
+        [Description("Isolated")]
+        Isolated = 10,
+        /// Note: This is used for the auto test it can not be isolated. (Firstname is still hit)
+        [Description("Testing")]
+        Testing = 10,
+    }
+    /// <summary>
+    /// Byte-backed. Repcast is obsolete, but keep its value 3 so stored data still reads.
+    /// </summary>
+    public enum LandingPageSource : byte
+    {
+        [Description("Unknown")]
+        Unknown = 0,
+        [Description("Journey")]
+        MasterCampaign = 1,
+        [Description("Child Journey")]
+        ChildCampaign = 2,
+        [Description("Repcast")]
+        [System.Obsolete("Repcast is no longer supported")]
+        Repcast = 3,
+    }
+}

@@ -1,0 +1,136 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Net.Http;
+
+namespace Evvovel.Core.Helpers
+{
+    /// <summary>
+    /// Helper for json serialization
+    /// </summary>
+    public static class JsonHelper
+    {
+        /// <summary>
+        /// Creates an http content object of Json
+        /// </summary>
+        /// <typeparam name="T">The type of the content to wrap</typeparam>
+        /// <param name="content">An instance of the content</param>
+        /// <returns>The content with the Json content type in place</returns>
+        public static HttpContent CreateHttpContentJson<T>(this T content)
+        {
+            return HttpContentHelpers.CreateHttpStringContent(content, Evvovel.Core.Data.Shared.SerializationType.Json);
+        }
+
+        public static T? DeserializeFromJson<T>(this string txt)
+        {
+            if (txt == null)
+            {
+                return default(T);
+            }
+
+            JsonSerializerSettings jsonSettings = new JsonSerializerSettings()
+            {
+                TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto,
+                DateTimeZoneHandling = DateTimeZoneHandling.Utc
+            };
+
+            try
+            {
+                return JsonConvert.DeserializeObject<T>(txt, jsonSettings);
+            }
+            catch (Newtonsoft.Json.JsonSerializationException err)
+            {
+                if (err.Message != null && err.Message.StartsWith("Error resolving type specified in JSON", StringComparison.OrdinalIgnoreCase))
+                {
+                    jsonSettings = new JsonSerializerSettings()
+                    {
+                        TypeNameHandling = Newtonsoft.Json.TypeNameHandling.None,
+                        DateTimeZoneHandling = DateTimeZoneHandling.Utc
+                    };
+
+                    return JsonConvert.DeserializeObject<T>(txt, jsonSettings);
+                }
+                else
+                {
+                    throw;
+                }
+            }
+        }
+
+        public static object? DeserializeFromJson(this string txt, Type objectType)
+        {
+            if (txt == null)
+            {
+                return null;
+            }
+
+
+            var jsonSettings = new JsonSerializerSettings()
+            {
+                TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto,
+                DateTimeZoneHandling = DateTimeZoneHandling.Utc
+            };
+
+            try
+            {
+                return JsonConvert.DeserializeObject(txt, objectType, jsonSettings);
+            }
+            catch (Newtonsoft.Json.JsonSerializationException err)
+            {
+                if (err.Message != null && err.Message.StartsWith("Error resolving type specified in JSON", StringComparison.OrdinalIgnoreCase))
+                {
+                    jsonSettings = new JsonSerializerSettings()
+                    {
+                        TypeNameHandling = Newtonsoft.Json.TypeNameHandling.None,
+                        DateTimeZoneHandling = DateTimeZoneHandling.Utc
+                    };
+
+                    return JsonConvert.DeserializeObject(txt, objectType, jsonSettings);
+                }
+                else
+                {
+                    throw;
+                }
+            }
+        }
+
+        public static string SerializeToJson(this object obj, Type? objectType = null)
+        {
+            var jsonSettings = new JsonSerializerSettings()
+            {
+                ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+                TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto,
+                DateTimeZoneHandling = DateTimeZoneHandling.Utc
+            };
+
+            return JsonConvert.SerializeObject(obj, objectType, Newtonsoft.Json.Formatting.Indented, jsonSettings);
+        }
+
+        public static bool IsValidJson(this string strInput)
+        {
+            strInput = strInput.Trim();
+            if ((strInput.StartsWith("{") && strInput.EndsWith("}")) || // For object
+                (strInput.StartsWith("[") && strInput.EndsWith("]")) ) // For array
+            {
+                try
+                {
+                    var obj = JToken.Parse(strInput);
+                    return true;
+                }
+                catch (JsonReaderException)
+                {
+                    //Exception in parsing json
+                    return false;
+                }
+                catch (Exception) //some other exception
+                {
+                    return false;
+                }
+            }
+            else
+            {
+                return false;
+            }
+        }
+    }
+}
