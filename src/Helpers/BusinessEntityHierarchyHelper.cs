@@ -78,7 +78,7 @@ namespace Evvovel.Core.Helpers
         {
             variables = variables ?? new List<ICampaignVariable>();
 
-            if (entityId != Constants.General.RootGuid && entityId != Guid.Empty)
+            if (entityId != General.RootGuid && entityId != Guid.Empty)
             {
                 BusinessEntity businessEntity = await entityReader(entityId);
 
@@ -175,7 +175,7 @@ namespace Evvovel.Core.Helpers
                 // footer link list. Values equal to the field's default add no variable.
                 if (!PredefinedFieldRecordHelper.IsDefault(predefinedFieldRecord, (dynamic)value))
                 {
-                    variables.Add(PredefinedFieldRecordHelper.CreateVariable(predefinedFieldRecord, VariableScopes.CampaignHierarchy, (dynamic)value, language: languageCode));
+                    variables.Add(PredefinedFieldRecordHelper.CreateVariable(predefinedFieldRecord, VariableScopes.BusinessEntity, (dynamic)value, language: languageCode));
                 }
             }
         }

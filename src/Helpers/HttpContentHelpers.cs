@@ -23,7 +23,7 @@ namespace Evvovel.Core.Helpers
 
         private static string GetHeader(Evvovel.Core.Data.Shared.SerializationType serializationType)
         {
-            if (serializationType == Evvovel.Core.Data.Shared.SerializationType.None)
+            if (serializationType == Evvovel.Core.Data.Shared.SerializationType.Unknown)
             {
                 serializationType = Evvovel.Core.Data.Shared.SerializationType.DataContractXml;
             }

@@ -22,31 +22,31 @@ namespace Evvovel.Core.Helpers
         private static Dictionary<LocalizationLanguageCode, string> labels = new()
         {
             { LocalizationLanguageCode.Unknown, string.Empty },
-            { LocalizationLanguageCode.EN_US, "English (United States)" },
-            { LocalizationLanguageCode.EN_CA, "English (Canada)" },
-            { LocalizationLanguageCode.ES_US, "Spanish (United States)" },
-            { LocalizationLanguageCode.ES_ES, "Spanish (Spain)" },
-            { LocalizationLanguageCode.FR_CA, "French (Canada)" },
-            { LocalizationLanguageCode.PT_PT, "Portuguese (Portugal)" },
-            { LocalizationLanguageCode.PT_BR, "Portuguese (Brazil)" },
-            { LocalizationLanguageCode.DE_DE, "German (Germany)" },
-            { LocalizationLanguageCode.JA_JA, "Japanese" },
-            { LocalizationLanguageCode.KO_KO, "Korean (South Korea)" },
+            { LocalizationLanguageCode.English, "English (United States)" },
+            { LocalizationLanguageCode.English_Canada, "English (Canada)" },
+            { LocalizationLanguageCode.Spanish, "Spanish (United States)" },
+            { LocalizationLanguageCode.Spanish_Spain, "Spanish (Spain)" },
+            { LocalizationLanguageCode.French_Canada, "French (Canada)" },
+            { LocalizationLanguageCode.Portuguese_Portugal, "Portuguese (Portugal)" },
+            { LocalizationLanguageCode.Portuguese_Brazil, "Portuguese (Brazil)" },
+            { LocalizationLanguageCode.German_Germany, "German (Germany)" },
+            { LocalizationLanguageCode.Japanese, "Japanese" },
+            { LocalizationLanguageCode.Korean_South, "Korean (South Korea)" },
         };
 
         private static Dictionary<LocalizationLanguageCode, string> localizedLabels = new()
         {
             { LocalizationLanguageCode.Unknown, string.Empty },
-            { LocalizationLanguageCode.EN_US, "English (US)" },
-            { LocalizationLanguageCode.EN_CA, "English (CAN)" },
-            { LocalizationLanguageCode.ES_US, "Español (EE. UU.)" },
-            { LocalizationLanguageCode.ES_ES, "Español (ES)" },
-            { LocalizationLanguageCode.FR_CA, "Français (CAN)" },
-            { LocalizationLanguageCode.PT_PT, "Português (PT)" },
-            { LocalizationLanguageCode.PT_BR, "Português (BR)" },
-            { LocalizationLanguageCode.DE_DE, "Deutsch" },
-            { LocalizationLanguageCode.JA_JA, "日本語" },
-            { LocalizationLanguageCode.KO_KO, "한국어(한국)" },
+            { LocalizationLanguageCode.English, "English (US)" },
+            { LocalizationLanguageCode.English_Canada, "English (CAN)" },
+            { LocalizationLanguageCode.Spanish, "Español (EE. UU.)" },
+            { LocalizationLanguageCode.Spanish_Spain, "Español (ES)" },
+            { LocalizationLanguageCode.French_Canada, "Français (CAN)" },
+            { LocalizationLanguageCode.Portuguese_Portugal, "Português (PT)" },
+            { LocalizationLanguageCode.Portuguese_Brazil, "Português (BR)" },
+            { LocalizationLanguageCode.German_Germany, "Deutsch" },
+            { LocalizationLanguageCode.Japanese, "日本語" },
+            { LocalizationLanguageCode.Korean_South, "한국어(한국)" },
         };
 
         /// <summary>
@@ -56,31 +56,31 @@ namespace Evvovel.Core.Helpers
         private static Dictionary<LocalizationLanguageCode, string> iso639LanguageCodes = new()
         {
             { LocalizationLanguageCode.Unknown, string.Empty },
-            { LocalizationLanguageCode.EN_US, "en" },
-            { LocalizationLanguageCode.EN_CA, "en" },
-            { LocalizationLanguageCode.ES_US, "es" },
-            { LocalizationLanguageCode.ES_ES, "es" },
-            { LocalizationLanguageCode.FR_CA, "fr" },
-            { LocalizationLanguageCode.PT_PT, "pt" },
-            { LocalizationLanguageCode.PT_BR, "pt" },
-            { LocalizationLanguageCode.DE_DE, "de" },
-            { LocalizationLanguageCode.JA_JA, "ja" },
-            { LocalizationLanguageCode.KO_KO, "ko" },
+            { LocalizationLanguageCode.English, "en" },
+            { LocalizationLanguageCode.English_Canada, "en" },
+            { LocalizationLanguageCode.Spanish, "es" },
+            { LocalizationLanguageCode.Spanish_Spain, "es" },
+            { LocalizationLanguageCode.French_Canada, "fr" },
+            { LocalizationLanguageCode.Portuguese_Portugal, "pt" },
+            { LocalizationLanguageCode.Portuguese_Brazil, "pt" },
+            { LocalizationLanguageCode.German_Germany, "de" },
+            { LocalizationLanguageCode.Japanese, "ja" },
+            { LocalizationLanguageCode.Korean_South, "ko" },
         };
 
         private static Dictionary<LocalizationLanguageCode, string> iso639V2LanguageCodes = new()
         {
             { LocalizationLanguageCode.Unknown, string.Empty },
-            { LocalizationLanguageCode.EN_US, "eng" },
-            { LocalizationLanguageCode.EN_CA, "eng" },
-            { LocalizationLanguageCode.ES_US, "spa" },
-            { LocalizationLanguageCode.ES_ES, "spa" },
-            { LocalizationLanguageCode.FR_CA, "fra" },
-            { LocalizationLanguageCode.PT_PT, "por" },
-            { LocalizationLanguageCode.PT_BR, "por" },
-            { LocalizationLanguageCode.DE_DE, "deu" },
-            { LocalizationLanguageCode.JA_JA, "jpn" },
-            { LocalizationLanguageCode.KO_KO, "kor" },
+            { LocalizationLanguageCode.English, "eng" },
+            { LocalizationLanguageCode.English_Canada, "eng" },
+            { LocalizationLanguageCode.Spanish, "spa" },
+            { LocalizationLanguageCode.Spanish_Spain, "spa" },
+            { LocalizationLanguageCode.French_Canada, "fra" },
+            { LocalizationLanguageCode.Portuguese_Portugal, "por" },
+            { LocalizationLanguageCode.Portuguese_Brazil, "por" },
+            { LocalizationLanguageCode.German_Germany, "deu" },
+            { LocalizationLanguageCode.Japanese, "jpn" },
+            { LocalizationLanguageCode.Korean_South, "kor" },
         };
 
         /// <summary>
@@ -90,31 +90,31 @@ namespace Evvovel.Core.Helpers
         private static Dictionary<LocalizationLanguageCode, string> iso3166CountryCodes = new()
         {
             { LocalizationLanguageCode.Unknown, string.Empty },
-            { LocalizationLanguageCode.EN_US, "us" },
-            { LocalizationLanguageCode.EN_CA, "ca" },
-            { LocalizationLanguageCode.ES_US, "us" },
-            { LocalizationLanguageCode.ES_ES, "es" },
-            { LocalizationLanguageCode.FR_CA, "ca" },
-            { LocalizationLanguageCode.PT_PT, "pt" },
-            { LocalizationLanguageCode.PT_BR, "br" },
-            { LocalizationLanguageCode.DE_DE, "de" },
-            { LocalizationLanguageCode.JA_JA, "jp" },
-            { LocalizationLanguageCode.KO_KO, "kr" },
+            { LocalizationLanguageCode.English, "us" },
+            { LocalizationLanguageCode.English_Canada, "ca" },
+            { LocalizationLanguageCode.Spanish, "us" },
+            { LocalizationLanguageCode.Spanish_Spain, "es" },
+            { LocalizationLanguageCode.French_Canada, "ca" },
+            { LocalizationLanguageCode.Portuguese_Portugal, "pt" },
+            { LocalizationLanguageCode.Portuguese_Brazil, "br" },
+            { LocalizationLanguageCode.German_Germany, "de" },
+            { LocalizationLanguageCode.Japanese, "jp" },
+            { LocalizationLanguageCode.Korean_South, "kr" },
         };
 
         private static Dictionary<LocalizationLanguageCode, string> iso3166V2CountryCodes = new()
         {
             { LocalizationLanguageCode.Unknown, string.Empty },
-            { LocalizationLanguageCode.EN_US, "usa" },
-            { LocalizationLanguageCode.EN_CA, "can" },
-            { LocalizationLanguageCode.ES_US, "usa" },
-            { LocalizationLanguageCode.ES_ES, "esp" },
-            { LocalizationLanguageCode.FR_CA, "can" },
-            { LocalizationLanguageCode.PT_PT, "prt" },
-            { LocalizationLanguageCode.PT_BR, "bra" },
-            { LocalizationLanguageCode.DE_DE, "deu" },
-            { LocalizationLanguageCode.JA_JA, "jpn" },
-            { LocalizationLanguageCode.KO_KO, "kor" },
+            { LocalizationLanguageCode.English, "usa" },
+            { LocalizationLanguageCode.English_Canada, "can" },
+            { LocalizationLanguageCode.Spanish, "usa" },
+            { LocalizationLanguageCode.Spanish_Spain, "esp" },
+            { LocalizationLanguageCode.French_Canada, "can" },
+            { LocalizationLanguageCode.Portuguese_Portugal, "prt" },
+            { LocalizationLanguageCode.Portuguese_Brazil, "bra" },
+            { LocalizationLanguageCode.German_Germany, "deu" },
+            { LocalizationLanguageCode.Japanese, "jpn" },
+            { LocalizationLanguageCode.Korean_South, "kor" },
         };
 
         /// <summary>
@@ -124,16 +124,16 @@ namespace Evvovel.Core.Helpers
         private static Dictionary<LocalizationLanguageCode, string> videoJsCodes = new()
         {
             { LocalizationLanguageCode.Unknown, string.Empty },
-            { LocalizationLanguageCode.EN_US, "en" },
-            { LocalizationLanguageCode.EN_CA, "en" },
-            { LocalizationLanguageCode.ES_US, "es" },
-            { LocalizationLanguageCode.ES_ES, "es" },
-            { LocalizationLanguageCode.FR_CA, "fr" },
-            { LocalizationLanguageCode.PT_PT, "pt-pt" },
-            { LocalizationLanguageCode.PT_BR, "pt-br" },
-            { LocalizationLanguageCode.DE_DE, "de" },
-            { LocalizationLanguageCode.JA_JA, "ja" },
-            { LocalizationLanguageCode.KO_KO, "ko-kr" },
+            { LocalizationLanguageCode.English, "en" },
+            { LocalizationLanguageCode.English_Canada, "en" },
+            { LocalizationLanguageCode.Spanish, "es" },
+            { LocalizationLanguageCode.Spanish_Spain, "es" },
+            { LocalizationLanguageCode.French_Canada, "fr" },
+            { LocalizationLanguageCode.Portuguese_Portugal, "pt-pt" },
+            { LocalizationLanguageCode.Portuguese_Brazil, "pt-br" },
+            { LocalizationLanguageCode.German_Germany, "de" },
+            { LocalizationLanguageCode.Japanese, "ja" },
+            { LocalizationLanguageCode.Korean_South, "ko-kr" },
         };
 
         /// <summary>

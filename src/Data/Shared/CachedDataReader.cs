@@ -1,4 +1,5 @@
 using System;
+using Evvovel.Core.Data.Shared.Extensions;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;

@@ -142,7 +142,7 @@ namespace Evvovel.Core.Data.Shared
 			RuleFor(x => x.Version).GreaterThan(0);
 			RuleFor(x => x.Id).NotEmpty().WithMessage("Field VariableId is empty.");
 			RuleFor(x => x.DataType).Equal(VariableFieldDataTypes.typeAddress);
-			RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Missing);
+			RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Unknown);
 			RuleFor(x => x.PredefinedFieldId).NotEmpty();
 			// Output-only variables have no source object, so the id may be empty for them.
 			RuleFor(x => x.VariableSourceObjectId).NotEmpty().When(c => c.VariableSourceType != VariableSourceType.OutputOnly);

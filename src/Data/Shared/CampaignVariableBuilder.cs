@@ -99,7 +99,7 @@ public class CampaignVariableBuilder
     {
         // Unknown counts as no scope and is refused, though the exception thrown is
         // ArgumentNullException.
-        if (scope == VariableScopes.Unknown)
+        if (scope == VariableScopes.Unkown)
         {
             throw new ArgumentNullException("VariableScopes");
         }

@@ -5,7 +5,6 @@ using Evvovel.Core.Data.Shared;
 using Evvovel.Core.Data.Shared.Extensions;
 using System.Runtime.Serialization;
 using Evvovel.Core.Globals;
-using Core.Data.Shared.Validation;
 namespace Evvovel.Core.Data.Shared
 {
     [DataContract]
@@ -75,10 +74,10 @@ namespace Evvovel.Core.Data.Shared
         public List<string> UsedLandingPageDomains { get; set; }
 
         [DataMember]
-        [EvvovelIdReference(typeof(ImageLibraryRecord), absentOrEmptyIdIsValid: true)]
+        [EvvovelIdReference(typeof(ImageLibraryRecord), allowDefaultId: true)]
         public Guid DisplayCampaignThumbnail { get; set; }
         [DataMember]
-        [EvvovelIdReference(typeof(ImageLibraryRecord), absentOrEmptyIdIsValid: true)]
+        [EvvovelIdReference(typeof(ImageLibraryRecord), allowDefaultId: true)]
         public Guid OpenGraphImageId { get; set; }
         [DataMember]
         public string LandingPageDomain { get; set; }

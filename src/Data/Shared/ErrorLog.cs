@@ -152,3 +152,10 @@ public class ErrorLog : TablePrerequisite
     [NotDataMember]
     public System.Diagnostics.StackTrace StackTrace { set { StackTraceString = value.ToString(); } }
 }
+
+/// <summary>
+/// A <see cref="ErrorLog"/> Validator; an error log is kept as it was reported, so it sets no rules.
+/// </summary>
+public class ErrorLogValidator : AbstractValidator<ErrorLog>
+{
+}

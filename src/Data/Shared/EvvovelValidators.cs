@@ -101,7 +101,7 @@ namespace Evvovel.Core.Data.Shared
                 // The selectors are compiled again on every validation call.
                 var provider = providerSelector.Compile()(context.InstanceToValidate);
 
-                if (!hasError && provider == MessagingNumberProvider.Undefined)
+                if (!hasError && provider == MessagingNumberProvider.Unknown)
                 {
                     hasError = true;
                     context.AddFailure($"Messaging Number Provider must be defined");

@@ -33,7 +33,7 @@ public static class ExternalDependencyValidatorHelper
         // Results are rebuilt as typed results; FromResult throws if a result's model object is
         // not a TModel.
         var results = await ValidateModel(model, ignorePotentialFalsePositives);
-        return results.Select(m => ModelValidationResult<TModel>.FromResult(m)).ToList();
+        return results.Select(m => (IModelValidationResult<TModel>)ModelValidationResult<TModel>.FromResult(m)).ToList();
     }
 
     /// <summary>

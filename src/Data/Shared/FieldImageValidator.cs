@@ -17,7 +17,7 @@ namespace Evvovel.Core.Data.Shared
             RuleFor(x => x.Id).NotEmpty().WithMessage("Field VariableId is empty.");
 
             RuleFor(x => x.DataType).Equal(VariableFieldDataTypes.typeImage);
-            RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Unassigned);
+            RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Unknown);
             RuleFor(x => x.PredefinedFieldId).NotEmpty();
             // A source object id is required for every source except OutputOnly, which has no
             // source object to point at.

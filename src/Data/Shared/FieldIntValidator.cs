@@ -17,7 +17,7 @@ namespace Evvovel.Core.Data.Shared
             RuleFor(x => x.Id).NotEmpty().WithMessage("Field VariableId is empty.");
 
             RuleFor(x => x.DataType).Equal(VariableFieldDataTypes.typeInt);
-            RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Unassigned);
+            RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Unknown);
             RuleFor(x => x.PredefinedFieldId).NotEmpty();
             // OutputOnly fields have no source object, so the id is only demanded for other source
             // types.

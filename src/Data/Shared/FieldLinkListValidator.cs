@@ -17,7 +17,7 @@ namespace Evvovel.Core.Data.Shared
             RuleFor(x => x.Id).NotEmpty().WithMessage("Field VariableId is empty.");
 
             RuleFor(x => x.DataType).Equal(VariableFieldDataTypes.typeLinkList);
-            RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Unassigned);
+            RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Unknown);
             RuleFor(x => x.PredefinedFieldId).NotEmpty();
             // The source object id may be blank only when the source type is OutputOnly.
             RuleFor(x => x.VariableSourceObjectId).NotEmpty().When(c => c.VariableSourceType != VariableSourceType.OutputOnly);

@@ -17,7 +17,7 @@ namespace Evvovel.Core.Data.Shared
             RuleFor(x => x.Id).NotEmpty().WithMessage("Field VariableId is empty.");
 
             RuleFor(x => x.DataType).Equal(VariableFieldDataTypes.typePhoneNumber);
-            RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Unassigned);
+            RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Unknown);
             RuleFor(x => x.PredefinedFieldId).NotEmpty();
             RuleFor(x => x.VariableSourceObjectId).NotEmpty().When(c => c.VariableSourceType != VariableSourceType.OutputOnly);
 

@@ -39,7 +39,7 @@ namespace Evvovel.Core.Data.Shared
                 .Equal(VariableFieldDataTypes.typeText);
 
             RuleFor(x => x.VariableSourceType)
-                .NotEqual(VariableSourceType.Error);
+                .NotEqual(VariableSourceType.Unknown);
 
             RuleFor(x => x.PredefinedFieldId)
                 .NotEmpty();
@@ -256,7 +256,7 @@ namespace Evvovel.Core.Data.Shared
                 .Equal(VariableFieldDataTypes.typeVCard);
 
             RuleFor(x => x.VariableSourceType)
-                .NotEqual(VariableSourceType.Error);
+                .NotEqual(VariableSourceType.Unknown);
 
             RuleFor(x => x.PredefinedFieldId)
                 .NotEmpty();
@@ -474,7 +474,7 @@ namespace Evvovel.Core.Data.Shared
                 .Equal(VariableFieldDataTypes.typeVCardList);
 
             RuleFor(x => x.VariableSourceType)
-                .NotEqual(VariableSourceType.Error);
+                .NotEqual(VariableSourceType.Unknown);
 
             RuleFor(x => x.PredefinedFieldId)
                 .NotEmpty();
@@ -686,7 +686,7 @@ namespace Evvovel.Core.Data.Shared
                 .Equal(VariableFieldDataTypes.typeVideo);
 
             RuleFor(x => x.VariableSourceType)
-                .NotEqual(VariableSourceType.Error);
+                .NotEqual(VariableSourceType.Unknown);
 
             RuleFor(x => x.PredefinedFieldId)
                 .NotEmpty();

@@ -22,7 +22,7 @@ namespace Evvovel.Core.Data.Shared
         /// JourneyEpisodeGroupId is an optional reference to a JourneyEpisodeGroupEF; it may be
         /// empty.
         /// </summary>
-        [EvvovelIdReference(typeof(JourneyEpisodeGroupEF), isRequired:false)]
+        [EvvovelIdReference(typeof(JourneyEpisodeGroupEF), allowDefaultId: true)]
         Guid JourneyEpisodeGroupId { get; set; }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace Evvovel.Core.Data.Shared
         }
 
         [DataMember]
-        [EvvovelIdReference(typeof(ImageLibraryRecord), absentOrEmptyIdIsValid: true)]
+        [EvvovelIdReference(typeof(ImageLibraryRecord), allowDefaultId: true)]
         public Guid MMSImage { get; set; }
         [DataMember]
         public bool HasReminderMessage { get; set; }

@@ -68,17 +68,14 @@ public class LandingPageComponentEpisodeNumbering : LandingPageComponentBase, IL
     /// </summary>
     private Dictionary<LocalizationLanguageCode, string> episodeTexts = new Dictionary<LocalizationLanguageCode, string>()
         {
-            { LocalizationLanguageCode.en_US, "Episode" },
-            { LocalizationLanguageCode.en_UK, "Episode" },
-            { LocalizationLanguageCode.en_AU, "Episode" },
-            { LocalizationLanguageCode.es_US, "Episodio" },
-            { LocalizationLanguageCode.es_MX, "Episodio" },
-            { LocalizationLanguageCode.fr_CA, "Épisode" },
-            { LocalizationLanguageCode.pt_BR, "Episódio" },
-            { LocalizationLanguageCode.pt_PT, "Episódio" },
-            { LocalizationLanguageCode.de_DE, "Folge" },
-            { LocalizationLanguageCode.ja_JP, "エピソード" },
-            { LocalizationLanguageCode.ko_KR, "삽화" },
+            { LocalizationLanguageCode.English, "Episode" },
+            { LocalizationLanguageCode.Spanish, "Episodio" },
+            { LocalizationLanguageCode.French_Canada, "Épisode" },
+            { LocalizationLanguageCode.Portuguese_Brazil, "Episódio" },
+            { LocalizationLanguageCode.Portuguese_Portugal, "Episódio" },
+            { LocalizationLanguageCode.German_Germany, "Folge" },
+            { LocalizationLanguageCode.Japanese, "エピソード" },
+            { LocalizationLanguageCode.Korean_South, "삽화" },
         };
 
     /// <summary>
@@ -87,17 +84,14 @@ public class LandingPageComponentEpisodeNumbering : LandingPageComponentBase, IL
     /// </summary>
     private Dictionary<LocalizationLanguageCode, string> ofTexts = new Dictionary<LocalizationLanguageCode, string>()
         {
-            { LocalizationLanguageCode.en_US, " of " },
-            { LocalizationLanguageCode.en_UK, " of " },
-            { LocalizationLanguageCode.en_AU, " of " },
-            { LocalizationLanguageCode.es_US, " de " },
-            { LocalizationLanguageCode.es_MX, " de " },
-            { LocalizationLanguageCode.fr_CA, " sur " },
-            { LocalizationLanguageCode.pt_BR, " de " },
-            { LocalizationLanguageCode.pt_PT, " de " },
-            { LocalizationLanguageCode.de_DE, " von " },
-            { LocalizationLanguageCode.ja_JP, "/" },
-            { LocalizationLanguageCode.ko_KR, "/" },
+            { LocalizationLanguageCode.English, " of " },
+            { LocalizationLanguageCode.Spanish, " de " },
+            { LocalizationLanguageCode.French_Canada, " sur " },
+            { LocalizationLanguageCode.Portuguese_Brazil, " de " },
+            { LocalizationLanguageCode.Portuguese_Portugal, " de " },
+            { LocalizationLanguageCode.German_Germany, " von " },
+            { LocalizationLanguageCode.Japanese, "/" },
+            { LocalizationLanguageCode.Korean_South, "/" },
         };
 
     /// <summary>

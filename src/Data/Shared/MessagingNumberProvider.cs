@@ -19,6 +19,15 @@ namespace Evvovel.Core.Data.Shared
         [Description("Kaleyra")]
         Kaleyra = 2,
 
+        [Description("Aspect")]
+        Aspect = 3,
+
+        [Description("Mitto")]
+        Mitto = 4,
+
+        [Description("Local Override")]
+        LocalOverride = 5,
+
         /// <summary>
         /// 100 sits well apart from the real providers.
         /// </summary>

@@ -42,7 +42,7 @@ namespace Evvovel.Core.Data.Shared
         private static IEnumerable<MessagingNumberType> AllTypes =>
             NumericTypes.Union(new List<MessagingNumberType>
             {
-                MessagingNumberType.Alphanumeric,
+                MessagingNumberType.AlphaCode,
             });
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace Evvovel.Core.Data.Shared
         internal static Dictionary<MessagingNumberProvider, MessagingNumberProviderCapabilities>
             AllCapabilities { get; } = new()
             {
-                {MessagingNumberProvider.None, new MessagingNumberProviderCapabilities()},
+                {MessagingNumberProvider.Unknown, new MessagingNumberProviderCapabilities()},
                 {
                     MessagingNumberProvider.Aspect,
                     new MessagingNumberProviderCapabilities

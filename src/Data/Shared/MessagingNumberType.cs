@@ -18,6 +18,9 @@ namespace Evvovel.Core.Data.Shared
         [Description("ShortCode")]      ShortCode = 1,
         [Description("LongCode")]       LongCode = 2,
         [Description("TollFree")]       TollFree = 3,
-        [Description("AlphaCode")]      AlphaCode = 4
+        [Description("AlphaCode")]      AlphaCode = 4,
+        [Description("Dedicated")]      Dedicated = 5,
+        [Description("ProgramReference")]       ProgramReference = 6,
+        [Description("NationalRoutingOnly")]    NationalRoutingOnly = 7
     }
 }

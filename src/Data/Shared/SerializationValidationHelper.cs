@@ -33,7 +33,7 @@ public static class SerializationValidationHelper
         {
             object? newModel = null;
             // Default means the data-contract XML round-trip.
-            if (serializationType == SerializationType.Default || serializationType == SerializationType.DataContractXml)
+            if (serializationType == SerializationType.Unknown || serializationType == SerializationType.DataContractXml)
             {
                 var xml = XMLHelper.SerializeToDataContractXML(model);
                 newModel = XMLHelper.DeserializeDataContractXML(xml, model.GetType());
@@ -85,7 +85,7 @@ public static class SerializationValidationHelper
         try
         {
             TModel? newModel = default;
-            if (serializationType == SerializationType.Default || serializationType == SerializationType.DataContractXml)
+            if (serializationType == SerializationType.Unknown || serializationType == SerializationType.DataContractXml)
             {
                 var xml = XMLHelper.SerializeToDataContractXML(model);
                 newModel = XMLHelper.DeserializeDataContractXML<TModel>(xml);

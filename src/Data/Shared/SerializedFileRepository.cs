@@ -166,7 +166,7 @@ namespace Evvovel.Core.Data.Shared
             string xmlOutput = string.Empty;
             if (this.SerializationType == SerializationType.Json)
             {
-                xmlOutput = JsonHelper.SerializeToJson<IEnumerable<TModel>>(cachedItems);
+                xmlOutput = JsonHelper.SerializeToJson(cachedItems);
             }
             else if (this.SerializationType == SerializationType.Xml)
             {

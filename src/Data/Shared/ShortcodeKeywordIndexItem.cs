@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
-using Evvovel.Core.Data.Shared.Core;
 
 
 namespace Evvovel.Core.Data.Shared

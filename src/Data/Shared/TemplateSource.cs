@@ -16,6 +16,7 @@ namespace Evvovel.Core.Data.Shared
         /// </summary>
         [Obsolete("Repcast is no longer supported")]
         [Description("Repcast")]        Repcast                 = 3,
-        [Description("Push Connect")]   PushConnect             = 4
+        [Description("Push Connect")]   PushConnect             = 4,
+        [Description("Import From URL")] ImportFromURL          = 5
     }
 }

@@ -37,7 +37,7 @@ public static class BusinessEntityCustomValidation
 		// catch suppresses it.
 		if(results.Any() == false)
 		{
-			var result = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Valid,ValidationResultSeverity.None);
+			var result = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom,ValidationResultSeverity.None);
 			result.IsValid = true;
 			results.Add(result);
         }

@@ -119,7 +119,7 @@ public static class ChildJourneyCustomValidation
                         }
                         // This call sits inside the language loop, so the hierarchy is read once
                         // per offered language.
-                        EntityInheritableData inheritedData = await businessEntity.GetInheritedDataFromHierarchy(businessEntityReader);
+                        EntityInheritableData inheritedData = await BusinessEntityHierarchyHelper.GetInheritedDataFromHierarchy(businessEntity, businessEntityReader);
                         // Footer links are required per language only when the hierarchy defines
                         // some for at least one language. No links at all passes.
                         if (inheritedData?.LocalizedCustomization?.Any() == true && inheritedData?.LocalizedCustomization?.Any((EntityLocalizedInheritableData m) => m.Localization == localization) == false)

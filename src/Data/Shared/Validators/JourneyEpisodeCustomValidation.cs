@@ -55,9 +55,9 @@ public static class JourneyEpisodeCustomValidation
                 // throws and the catch turns it into a warning.
                 foreach (var localizationData in model.LocalizationData)
                 {
-                    // A video matches a language if it has that exact code, or the All code, or
+                    // A video matches a language if it has that exact code, or
                     // English. So an English-only video satisfies every language.
-                    bool foundLocalization = episodeVideoRecords.Any(m => m.LocalizationCode == localizationData.Language || m.LocalizationCode == LocalizationLanguageCode.All ||
+                    bool foundLocalization = episodeVideoRecords.Any(m => m.LocalizationCode == localizationData.Language ||
                                                                           m.LocalizationCode == LocalizationLanguageCode.English);
                     if (!foundLocalization)
                         ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Unable to find video with internal id {videoSelection} for localization {localizationData.Language}");
@@ -69,7 +69,7 @@ public static class JourneyEpisodeCustomValidation
                     var additionalVideoRecords = await ValidationRunner.LookupVideosByInternalId(id);
                     foreach (var localizationData in model.LocalizationData)
                     {
-                        bool foundLocalization = additionalVideoRecords.Any(m => m.LocalizationCode == localizationData.Language || m.LocalizationCode == LocalizationLanguageCode.All ||
+                        bool foundLocalization = additionalVideoRecords.Any(m => m.LocalizationCode == localizationData.Language ||
                                                                               m.LocalizationCode == LocalizationLanguageCode.English);
                         if (!foundLocalization)
                             ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Unable to find video for additional videos with internal id {id} for localization {localizationData.Language}");
@@ -88,7 +88,7 @@ public static class JourneyEpisodeCustomValidation
         // recorded.
         if (!results.Any())
         {
-            var r = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Model, ValidationResultSeverity.None);
+            var r = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
             r.IsValid = true;
             results.Add(r);
         }

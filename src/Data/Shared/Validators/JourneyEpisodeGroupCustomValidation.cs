@@ -47,7 +47,7 @@ public static class JourneyEpisodeGroupCustomValidation
         // Valid only when nothing was recorded, including no exception warning.
         if (!results.Any())
         {
-            var r = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Model, ValidationResultSeverity.None);
+            var r = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
             r.IsValid = true;
             results.Add(r);
         }

@@ -62,7 +62,7 @@ public static class JourneyGroupCustomValidation
 
         if (!results.Any())
         {
-            var r = ModelValidationResult.CreateBaseResult<JourneyGroupEF>(model, ValidationResultType.Model, ValidationResultSeverity.None);
+            var r = ModelValidationResult.CreateBaseResult<JourneyGroupEF>(model, ValidationResultType.Custom, ValidationResultSeverity.None);
             r.IsValid = true;
             results.Add(r);
         }

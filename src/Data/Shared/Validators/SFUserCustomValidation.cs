@@ -58,7 +58,7 @@ public static class SFUserCustomValidation
 
         if (!results.Any())
         {
-            var r = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Model, ValidationResultSeverity.None);
+            var r = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
             r.IsValid = true;
             results.Add(r);
         }

@@ -104,7 +104,7 @@ namespace Evvovel.Core.Data.Shared.Validators
             // callers always get an explicit verdict.
             if (!results.Any())
             {
-                var result = ModelValidationResult.CreateBaseResult(model, ValidationResultType.AllValidations, ValidationResultSeverity.None);
+                var result = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
                 result.IsValid = true;
                 results.Add(result);
             }
