@@ -278,6 +278,7 @@ namespace Evvovel.Core.Helpers
             if (Configuration.NumberOfTimesToRetryFaultedTasks > 0)
             {
                 totalTaskLength = 0;
+                var maxDegreeOfParallelism = Configuration.MaxDegreeOfParallelism;
                 while (Configuration.NumberOfTimesToRetryFaultedTasks - totalTaskLength > 0)
                 {
                     if (Configuration.CancellationTokenSource?.IsCancellationRequested ?? false) break;
@@ -290,7 +291,7 @@ namespace Evvovel.Core.Helpers
                         // never drops below 1. For example, with 8 the first retry uses 4 and the
                         // second uses 2. This writes to the shared Configuration, so the lower
                         // value stays in effect for later calls on this runner.
-                        var updatedMax = Math.Max(1, (int)Math.Floor(Configuration.MaxDegreeOfParallelism /
+                        var updatedMax = Math.Max(1, (int)Math.Floor(maxDegreeOfParallelism /
                             (totalTaskLength + 1.0)));
                         Configuration.MaxDegreeOfParallelism = updatedMax;
                         // The factories are passed in allTasksList order, which matches results
@@ -377,9 +378,19 @@ namespace Evvovel.Core.Helpers
             }
 
             // The nested call uses the shared Configuration. That includes the reduced parallelism
-            // and the one retry for InvalidOperationException, but the retry count also applies
-            // again inside this call.
-            var results = (await RunTasks(faultedTasks).ConfigureAwait(false)).ToArray();
+            // and the one retry for InvalidOperationException; the retry count is zero meanwhile,
+            // so the nested call does not retry again.
+            var numberOfTimesToRetry = Configuration.NumberOfTimesToRetryFaultedTasks;
+            Configuration.NumberOfTimesToRetryFaultedTasks = 0;
+            Task[] results;
+            try
+            {
+                results = (await RunTasks(faultedTasks).ConfigureAwait(false)).ToArray();
+            }
+            finally
+            {
+                Configuration.NumberOfTimesToRetryFaultedTasks = numberOfTimesToRetry;
+            }
             // Retried tasks overwrite the faulted ones in place, which keeps the original order.
             foreach (var taskMap in taskMapping) tasksList[taskMap.Item2] = results[taskMap.Item1];
             return tasksList.ToList();

@@ -168,7 +168,7 @@ namespace Evvovel.Core.Data.Shared
             }
             catch (Exception)
             {
-                return $"Error: OptInReminder does not exist for {groupId}-{language}";
+                return $"Error: OptInText does not exist for {groupId}-{language}";
             }
         }
 
@@ -188,8 +188,7 @@ namespace Evvovel.Core.Data.Shared
             }
             catch (Exception)
             {
-                // Same message prefix as the opt-in text error, so both failures look alike in
-                // output.
+                // Same message form as the opt-in text error, naming the reminder instead.
                 return $"Error: OptInReminder does not exist for {groupId}-{language}";
             }
         }
