@@ -9,6 +9,7 @@ namespace Evvovel.Core.Data.Shared
 {
     public class ImageLibraryArchive : ImageLibraryRecord, IArchiveDeletedItem
     {
+        [DataMember]
         public bool IsDeleted { get; set; }
     }
 

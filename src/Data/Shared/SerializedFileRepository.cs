@@ -160,7 +160,7 @@ namespace Evvovel.Core.Data.Shared
 
         private async Task WriteDataStoreToFile()
         {
-            IEnumerable<TModel> cachedItems = await this.InMemoryRepository.GetAllAsync();
+            List<TModel> cachedItems = (await this.InMemoryRepository.GetAllAsync()).ToList();
             // For a SerializationType with no matching branch this stays empty, and the file is
             // overwritten with an empty string.
             string xmlOutput = string.Empty;

@@ -30,6 +30,7 @@ namespace Evvovel.Core.Data.Shared
 
     public class VideoLibraryArchive : VideoLibraryRecord, IArchiveDeletedItem
     {
+        [DataMember]
         public bool IsDeleted { get; set; }
     }
 
