@@ -1,4 +1,5 @@
 using Evvovel.Core.Data.Shared;
+using Evvovel.Core.Data.Shared.Extensions;
 using Evvovel.Core.Globals.Constants;
 using System;
 using System.Collections.Generic;
@@ -91,7 +92,7 @@ namespace Evvovel.Core.Helpers
 
                     if (variables != null)
                     {
-                        CampaignVariableHelper.MergeCampaignVariables(variables, businessEntity.CampaignVariables, $"Business Entity: {businessEntity.Id} : {businessEntity.Title}");
+                        CampaignVariableHelper.MergeCampaignVariables(variables, businessEntity.CampaignVariables.Clone(), $"Business Entity: {businessEntity.Id} : {businessEntity.Title}");
 
                         List<ICampaignVariable> inheritableVariables = await GetInheritableVariables(businessEntity);
 

@@ -56,7 +56,7 @@ namespace Evvovel.Core.Data.Shared
 
         public object GetValue()
         {
-            throw new NotImplementedException();
+            return IntValue;
         }
 
         public object ConvertValueFromString(string value)
