@@ -131,9 +131,7 @@ public class EvvovelOutboundSMSMessageValidator : AbstractValidator<EvvovelOutbo
     {
         RuleFor(x => x.Message).NotEmpty();
         RuleFor(x => x.RecipientId).NotEmpty();
-        // This rule only selects a boolean expression and attaches no check, so it adds no failure
-        // of its own.
-        RuleFor(x => x.SendingObjectType != MessageObjectTypes.Other);
+        RuleFor(x => x.SendingObjectType).NotEqual(MessageObjectTypes.Other);
 
         // Only alpha codes require an id; for long and short codes an empty id passes here.
         RuleFor(x => x.MessagingNumberId)

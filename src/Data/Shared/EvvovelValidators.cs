@@ -98,6 +98,9 @@ namespace Evvovel.Core.Data.Shared
                     context.AddFailure("Unable to determine provider for validation of the message sender.");
                 }
 
+                // A missing selector cannot be compiled below, so stop at the failure above.
+                if (hasError) return;
+
                 // The selectors are compiled again on every validation call.
                 var provider = providerSelector.Compile()(context.InstanceToValidate);
 

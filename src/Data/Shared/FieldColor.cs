@@ -100,9 +100,8 @@ namespace Evvovel.Core.Data.Shared
             RuleFor(x => x.VariableSourceType).NotEqual(VariableSourceType.Unknown);
             RuleFor(x => x.PredefinedFieldId).NotEmpty();
             RuleFor(x => x.VariableSourceObjectId).NotEmpty().When(c => c.VariableSourceType != VariableSourceType.OutputOnly);
-            // This rule selects a bool from the text, so a null StringValue throws here rather
-            // than failing validation.
-            RuleFor(x => x.GetValueAsString().StartsWith("#"));
+            // The text must begin with "#"; a null StringValue fails rather than throwing.
+            RuleFor(x => x.StringValue).Must(v => v?.StartsWith("#") == true);
         }
     }
 }

@@ -269,10 +269,10 @@ namespace Evvovel.Core.Data.Shared
             RuleFor(x => x.VCardValue)
                 .NotEmpty();
 
-            // If VCardValue is null, reading this member can throw unless the rule cascade stops
-            // after the failure above, so keep this rule after the null check.
+            // Checked only when there is a card, so a null card fails above instead of throwing.
             RuleFor(x => x.VCardValue.PhoneNumber)
-                .NotEmpty();
+                .NotEmpty()
+                .When(x => x.VCardValue != null);
         }
 
         #endregion // Constructor

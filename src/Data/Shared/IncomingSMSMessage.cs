@@ -54,9 +54,8 @@ public class IncomingSMSMessageValidator : AbstractValidator<IncomingSMSMessage>
     public IncomingSMSMessageValidator()
     {
         RuleFor(x => x.Message).NotEmpty();
-        // Per FluentValidation, NotEmpty on an enum fails when it holds the default value, so the
-        // first member of IncomingMessageType is rejected.
-        RuleFor(x => x.Type).NotEmpty();
+        // Twilio is 0, the enum's default, so the type is only checked to be one the enum defines.
+        RuleFor(x => x.Type).IsInEnum();
         RuleFor(x => x.ShortLongCodePhoneNumber).NotEmpty();
         RuleFor(x => x.SubscriberPhoneNumber).NotEmpty();
     }

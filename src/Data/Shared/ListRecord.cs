@@ -44,10 +44,8 @@ namespace Evvovel.Core.Data.Shared
             RuleFor(x => x.Id).NotEmpty();
             RuleFor(x => x.Name).NotEmpty().MaximumLength(75);
             RuleFor(x => x.Description).NotEmpty().MaximumLength(256);
-            // These two rules only select a bool and attach no condition, so a null Values or
-            // ValueInfo still passes.
-            RuleFor(x => x.Values != null);
-            RuleFor(x => x.ValueInfo != null);
+            RuleFor(x => x.Values).NotNull();
+            RuleFor(x => x.ValueInfo).NotNull();
 
         }
     }

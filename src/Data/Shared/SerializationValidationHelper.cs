@@ -131,22 +131,22 @@ public static class SerializationValidationHelper
                 }
                 return result.IsValid;
             }
-            // ExtensionData is excluded because it holds unknown data-contract members that need
-            // not match after a round-trip; runtime types are compared so that derived members are
-            // checked too.
+            // ExtensionData is excluded at every level because it holds unknown data-contract
+            // members that need not match after a round-trip; runtime types are compared so that
+            // derived members are checked too.
             if(expected is BusinessEntity businessEntity)
             {
-                actual.Should().BeEquivalentTo(businessEntity, options => options.Excluding(m => m.ExtensionData).RespectingRuntimeTypes());
+                actual.Should().BeEquivalentTo(businessEntity, options => options.Excluding(m => m.Name == nameof(IExtensibleDataObject.ExtensionData)).RespectingRuntimeTypes());
             }
             else if(expected is System.Runtime.Serialization.IExtensibleDataObject dataObject)
             {
-                actual.Should().BeEquivalentTo(dataObject, options => options.Excluding(m => m.ExtensionData).RespectingRuntimeTypes());
+                actual.Should().BeEquivalentTo(dataObject, options => options.Excluding(m => m.Name == nameof(IExtensibleDataObject.ExtensionData)).RespectingRuntimeTypes());
             }
             else
             {
                 // BeEquivalentTo throws on the first difference, and the catch below turns the
                 // exception message into the result message.
-                actual.Should().BeEquivalentTo(expected);
+                actual.Should().BeEquivalentTo(expected, options => options.Excluding(m => m.Name == nameof(IExtensibleDataObject.ExtensionData)));
             }
             return true;
         }
