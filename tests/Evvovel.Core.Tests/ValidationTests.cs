@@ -201,6 +201,6 @@ public class ValidationTests : IDisposable
         var passing = await ValidationRunner.ValidateCustomRequirements(valid);
         Assert.NotEmpty(passing);
         Assert.All(passing, r => Assert.True(r.IsValid, r.Message));
-        Assert.Contains(await ValidationRunner.ValidateCustomRequirements(invalid), r => !r.IsValid);
+        Assert.Contains(await ValidationRunner.ValidateCustomRequirements(invalid), r => !r.IsValid && !r.Message.StartsWith("Exception"));
     }
 }
