@@ -83,6 +83,8 @@ public class DataAccessTests
         await store.AddOrUpdateAsync(added, Guid.Empty);
         Assert.Single(await cached.GetAllAsync());
         Assert.Equal("b", (await cached.GetAsync(added.Id)).Title);
+        (await cached.GetAsync(added.Id)).Title = "changed";
+        Assert.Equal("b", (await cached.GetAsync(added.Id)).Title);
         cached.ClearCache();
         Assert.Empty(cached.GetCachedModels());
         await cached.LoadCache();

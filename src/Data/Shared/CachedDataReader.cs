@@ -53,8 +53,7 @@ namespace Evvovel.Core.Data.Shared
                 ClearCache();
                 await LoadCache();
             }
-            // Clones are handed out, so callers cannot change cached instances; GetAsync below
-            // returns the cached instance itself on a hit.
+            // Clones are handed out, so callers cannot change cached instances.
             return Cache.Select(m => m.Value.Model.Clone());
         }
 
@@ -87,7 +86,7 @@ namespace Evvovel.Core.Data.Shared
 
             }
 
-            return cacheValue.Model;
+            return cacheValue.Model.Clone();
 
         }
 
