@@ -69,7 +69,7 @@ namespace Evvovel.Core.Services
 
         public async Task<T> GetAsync(SerializationType serializationType = SerializationType.Unknown)
         {
-            HttpResponseMessage response = await this._client.GetAsync(this.GetURL());
+            HttpResponseMessage response = await this._client.GetAsync(this.GetURL(serializationType));
             // Failures throw HttpRequestException; the response body is not read.
             response.EnsureSuccessStatusCode();
             return SerializationHelper.Deserialize<T>(await response.Content.ReadAsStringAsync(), serializationType);

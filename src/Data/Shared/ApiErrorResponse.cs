@@ -8,7 +8,7 @@ namespace Evvovel.Core.Data.Shared;
 internal class ApiErrorResponse
 {
     [JsonPropertyName("error")]
-    internal string Error
+    public string Error
     {
         get;
         set;

@@ -41,8 +41,8 @@ public static class JValueExtensions
     }
 
     /// <summary>
-    /// Turns "a.b.c" into "a[b][c]"; array indices already in the path, as in "a[0].b", become
-    /// "a[0][b]".
+    /// Turns "a.b.c" into "a[b][c]"; array indices already in the path, as in "a[0].b.c[1]", stay
+    /// after their name: "a[0][b][c][1]".
     /// </summary>
     private static string ConvertToBracketNotation(string path)
     {
@@ -60,6 +60,8 @@ public static class JValueExtensions
             // Starting element gets appended, not in brackets
             if (i == 0)
                 returnValue.Append(child);
+            else if (child.IndexOf('[') is var index and > 0)
+                returnValue.Append($"[{child[..index]}]{child[index..]}");
             else
                 returnValue.Append($"[{child}]");
         }

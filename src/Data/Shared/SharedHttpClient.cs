@@ -185,8 +185,7 @@ public static class SharedHttpClient
     /// </summary>
     public static SocketsHttpHandler DefaultSocketsHandler
     {
-        // Shared by every default client; disposing any of those clients disposes this handler
-        // too, since HttpClient owns a handler it was given.
+        // Shared by every default client; those clients do not dispose it.
         get;
         set;
     } = new()
@@ -211,7 +210,7 @@ public static class SharedHttpClient
 
     internal static HttpClient CreateDefaultClient(TimeSpan timeout)
     {
-        return new HttpClient(DefaultSocketsHandler)
+        return new HttpClient(DefaultSocketsHandler, disposeHandler: false)
         {
             Timeout = timeout,
         };
