@@ -2,6 +2,7 @@
 using Evvovel.Core.Data.Shared;
 using Evvovel.Core.Globals.Constants;
 using Evvovel.Core.Helpers;
+using Evvovel.Core.Services;
 
 // Validation: a business entity kept in an in-memory repository, checked by every configured check.
 var entities = new InMemoryRepository<BusinessEntity>();
@@ -64,3 +65,11 @@ var page = new LandingPageBuilder(user.Id).WithTitle("Welcome page")
     .WithComponent(paragraph).Build(validate: true);
 Console.WriteLine($"Landing page '{page.Title}': {string.Join(", ", page.Components.Select(c => c.LandingPageComponentType))}");
 Console.WriteLine($"  requires variables: {string.Join(", ", page.RequiredVariables.Select(v => v.VisibleName))}");
+
+// Services: store the business entity in the record service and read it back (locally the stand-in
+// stubs/ServiceFabricStub; its address is the EVVOVEL_STUB_URL setting).
+var serviceUrl = Environment.GetEnvironmentVariable("EVVOVEL_STUB_URL") ?? "http://127.0.0.1:5080/";
+var entityService = new ServiceFabricAPI<BusinessEntity>(serviceUrl, "stub-token");
+await entityService.AddOrUpdateAsync(entity, SerializationType.Json);
+var stored = await entityService.GetAsync(entity.Id, SerializationType.Json);
+Console.WriteLine($"Record service {serviceUrl}: stored and read back '{stored.Title}' ({stored.Id == entity.Id})");
