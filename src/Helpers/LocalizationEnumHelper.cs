@@ -50,8 +50,8 @@ namespace Evvovel.Core.Helpers
         };
 
         /// <summary>
-        /// Two-letter language codes. Several entries share a code, for example "en" for EN_US and
-        /// EN_CA, so a lookup by language alone can match more than one value.
+        /// Two-letter language codes. Several entries share a code, for example "en" for English and
+        /// English_Canada, so a lookup by language alone can match more than one value.
         /// </summary>
         private static Dictionary<LocalizationLanguageCode, string> iso639LanguageCodes = new()
         {
@@ -186,7 +186,7 @@ namespace Evvovel.Core.Helpers
             }
 
             // Every entry except Unknown has a country, so tags have the form language-country,
-            // for example PT_BR gives "pt-br". Unknown gives an empty string.
+            // for example Portuguese_Brazil gives "pt-br". Unknown gives an empty string.
             if (!string.IsNullOrEmpty(iso3166Country))
             {
                 return $"{iso639Language}-{iso3166Country}";
@@ -267,8 +267,8 @@ namespace Evvovel.Core.Helpers
                 }
 
                 // Takes the first candidate in enumeration order, which is the two-letter table's
-                // matches before the three-letter ones. For "en", that is whichever of EN_US and
-                // EN_CA comes first.
+                // matches before the three-letter ones. For "en", that is whichever of English and
+                // English_Canada comes first.
                 return possibilities.First();
             }
 
@@ -277,7 +277,7 @@ namespace Evvovel.Core.Helpers
                 var languagePossibilities = GetLocalizationPossibilitiesForIsoLanguage(splitIso[0]);
                 var countryPossibilities = GetLocalizationPossibilitiesForIsoCountry(splitIso[1]);
                 // Keeps only values that match both the language and the country. For example,
-                // "es-us" gives ES_US, and "eng-usa" gives EN_US.
+                // "es-us" gives Spanish, and "eng-usa" gives English.
                 var possibilities = languagePossibilities.Intersect(countryPossibilities);
                 // The country is unknown for this language, for example "en-gb". The code falls
                 // back to the language alone.
@@ -339,7 +339,7 @@ namespace Evvovel.Core.Helpers
 
         /// <summary>
         /// Returns the values whose two- or three-letter country code matches, each value once. For
-        /// example, "us" and "usa" both give EN_US and ES_US.
+        /// example, "us" and "usa" both give English and Spanish.
         /// </summary>
         internal static IEnumerable<LocalizationLanguageCode> GetLocalizationPossibilitiesForIsoCountry(string isoCountryCode)
         {

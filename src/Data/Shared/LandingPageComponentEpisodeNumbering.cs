@@ -56,8 +56,8 @@ public class LandingPageComponentEpisodeNumbering : LandingPageComponentBase, IL
     {
         get
         {
-            // Joins the localized word, current item, separator and total; en_US with CurrentItem
-            // 2 and TotalItems 6 gives "Episode 2 of 6", ja_JP gives "エピソード 2/6".
+            // Joins the localized word, current item, separator and total; English with CurrentItem
+            // 2 and TotalItems 6 gives "Episode 2 of 6", Japanese gives "エピソード 2/6".
             return $"{episodeTexts.GetValueOrDefault(Localization)} {CurrentItem}{ofTexts.GetValueOrDefault(Localization)}{TotalItems}";
         }
     }
@@ -79,7 +79,7 @@ public class LandingPageComponentEpisodeNumbering : LandingPageComponentBase, IL
         };
 
     /// <summary>
-    /// Separators carry their own spaces where the language needs them; ja_JP and ko_KR use a bare
+    /// Separators carry their own spaces where the language needs them; Japanese and Korean_South use a bare
     /// slash so the numbers sit next to it.
     /// </summary>
     private Dictionary<LocalizationLanguageCode, string> ofTexts = new Dictionary<LocalizationLanguageCode, string>()
