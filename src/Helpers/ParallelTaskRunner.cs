@@ -289,8 +289,7 @@ namespace Evvovel.Core.Helpers
                     {
                         // The degree of parallelism is divided by the attempt number plus one and
                         // never drops below 1. For example, with 8 the first retry uses 4 and the
-                        // second uses 2. This writes to the shared Configuration, so the lower
-                        // value stays in effect for later calls on this runner.
+                        // second uses 2. The configured value is put back after the retry passes.
                         var updatedMax = Math.Max(1, (int)Math.Floor(maxDegreeOfParallelism /
                             (totalTaskLength + 1.0)));
                         Configuration.MaxDegreeOfParallelism = updatedMax;
@@ -301,6 +300,7 @@ namespace Evvovel.Core.Helpers
                             .ConfigureAwait(false);
                     }
                 }
+                Configuration.MaxDegreeOfParallelism = maxDegreeOfParallelism;
             }
 
             if ((Configuration.CancellationTokenSource?.IsCancellationRequested ?? false) &&

@@ -94,7 +94,7 @@ namespace Evvovel.Core.Services
         {
             string serializationPath = GetSerializationPath(serializationType);
 
-            HttpResponseMessage response = await this._client.PostAsync(this.GetURL(), HttpContentHelpers.CreateHttpStringContent(itemToAdd, serializationType));
+            HttpResponseMessage response = await this._client.PostAsync(this.GetURL() + serializationPath, HttpContentHelpers.CreateHttpStringContent(itemToAdd, serializationType));
             if (response.IsSuccessStatusCode)
             {
                 //parse result

@@ -121,10 +121,12 @@ public class DataAccessTests
     {
         var entity = new BusinessEntity { Id = Guid.NewGuid(), Title = "Clinic" };
         entity.CampaignVariables.Add(new FieldText { Id = Guid.NewGuid(), VisibleName = "Greeting", StringValue = "Hi" });
+        entity.CampaignVariables.Add(new FieldPhoneNumber { Id = Guid.NewGuid(), VisibleName = "Office", StringValue = "+15551234567" });
         var serialized = entity.Serialize(type);
 
-        var variable = Assert.Single(serialized.Deserialize<BusinessEntity>(type).CampaignVariables);
-        Assert.Equal("Hi", Assert.IsType<FieldText>(variable).StringValue);
+        var variables = serialized.Deserialize<BusinessEntity>(type).CampaignVariables;
+        Assert.Equal("Hi", Assert.IsType<FieldText>(variables[0]).StringValue);
+        Assert.Equal("+15551234567", Assert.IsType<FieldPhoneNumber>(variables[1]).StringValue);
         Assert.Equal(type == SerializationType.Json, serialized.IsValidJson());
         var content = entity.CreateHttpStringContent(type);
         Assert.Equal(contentType, content.Headers.ContentType.MediaType);

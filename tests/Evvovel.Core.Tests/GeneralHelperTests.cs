@@ -31,16 +31,16 @@ public class GeneralHelperTests
     }
 
     [Fact]
-    public async Task ParallelTaskRunner_TaskThatAlwaysFails_EndsAfterConfiguredRetries()
+    public async Task ParallelTaskRunner_TaskThatAlwaysFails_EndsAfterConfiguredRetries_AndRestoresCap()
     {
         var attempts = 0;
-        var runner = new ParallelTaskRunner(new ParallelTaskRunnerConfiguration { NumberOfTimesToRetryFaultedTasks = 2, ThrowExceptionOnFaultedTask = false });
+        var runner = new ParallelTaskRunner(new ParallelTaskRunnerConfiguration { MaxDegreeOfParallelism = 8, NumberOfTimesToRetryFaultedTasks = 2, ThrowExceptionOnFaultedTask = false });
         Func<Task> fails = async () => { await Task.Yield(); Interlocked.Increment(ref attempts); throw new ArgumentException(); };
 
         var run = Task.Run(() => runner.RunTasks(new[] { fails, () => Task.CompletedTask }));
 
         var results = await run.WaitAsync(TimeSpan.FromSeconds(20));
-        Assert.Equal((3, 2), (attempts, runner.Configuration.MaxDegreeOfParallelism));
+        Assert.Equal((3, 8), (attempts, runner.Configuration.MaxDegreeOfParallelism));
         Assert.Equal(new[] { true, false }, results.Select(t => t.IsFaulted));
     }
 

@@ -55,8 +55,8 @@ public class JourneyTests
     }
 
     [Theory]
-    [InlineData(LocalizationLanguageCode.English, "Episode 2 of 6")]
-    [InlineData(LocalizationLanguageCode.German_Germany, "Folge 2 von 6")]
+    [InlineData(LocalizationLanguageCode.English_Canada, "Episode 2 of 6")]
+    [InlineData(LocalizationLanguageCode.Spanish_Spain, "Episodio 2 de 6")]
     public void EpisodeNumbering_DisplayText_IsInTheComponentsLanguage(LocalizationLanguageCode language, string expected)
     {
         var numbering = (LandingPageComponentEpisodeNumbering)new LandingPageComponentEpisodeNumberingBuilder().SetValues(2, 6).SetLocalization(language).Build();

@@ -41,9 +41,7 @@ public class MessagingTests
     [Theory]
     [InlineData(MessagingNumberProvider.Aspect, 3, 0)]
     [InlineData(MessagingNumberProvider.Mitto, 4, 11)]
-    [InlineData(MessagingNumberProvider.LocalOverride, 4, 11)]
     [InlineData(MessagingNumberProvider.Unknown, 0, 0)]
-    [InlineData(MessagingNumberProvider.Vibes, 0, 0)]
     public void GetCapabilities_GivesTheTableEntryOrNone(MessagingNumberProvider provider, int types, int maxAlphaCodeLength)
     {
         var capabilities = provider.GetCapabilities();

@@ -88,6 +88,7 @@ public class ServiceTests : IAsyncLifetime
         var own = new HttpClient();
         SharedHttpClient.RegisterHttpClient("stub-test", own); // disposes the default client it replaces
         Assert.Same(own, SharedHttpClient.GetNamedClient("stub-test"));
+        Assert.Equal(TimeSpan.FromSeconds(5), SharedHttpClient.GetNamedClient("stub-timed", TimeSpan.FromSeconds(5)).Timeout);
         SharedHttpClient.SetClient(own);
         Assert.Same(own, SharedHttpClient.Client);
 

@@ -48,6 +48,11 @@ public class ValidationRuleTests
         { new EvvovelOutboundSMSMessage { SendingObjectType = MessageObjectTypes.Other }, nameof(EvvovelOutboundSMSMessage.SendingObjectType), true },
         { new IncomingSMSMessage { Type = IncomingMessageType.Twilio }, nameof(IncomingSMSMessage.Type), false },
         { new IncomingSMSMessage { Type = (IncomingMessageType)7 }, nameof(IncomingSMSMessage.Type), true },
+        { new ChildJourney { CampaignVariables = null }, nameof(ChildJourney.CampaignVariables), true },
+        { new ChildJourney { AvailableLanguages = null }, nameof(ChildJourney.AvailableLanguages), true },
+        { new EvvovelTimerRecord { DaysToRun = null }, nameof(EvvovelTimerRecord.DaysToRun), true },
+        { new JourneyEpisodeGroupEF { LocalizationLanguages = null }, nameof(JourneyEpisodeGroupEF.LocalizationLanguages), true },
+        { new FormView { Fields = null }, nameof(FormView.Fields), true },
     };
 
     [Theory, MemberData(nameof(ModelRuleCases))]

@@ -8,7 +8,7 @@ namespace Evvovel.Core.Tests;
 
 public class ValidationTests : IDisposable
 {
-    static readonly Guid RoleId = Guid.NewGuid(), GroupId = Guid.NewGuid(), EpisodeGroupId = Guid.NewGuid(), EpisodeId = Guid.NewGuid(), JourneyId = Guid.NewGuid(), NumberId = Guid.NewGuid();
+    static readonly Guid RoleId = Guid.NewGuid(), NurseRoleId = Guid.NewGuid(), GroupId = Guid.NewGuid(), EpisodeGroupId = Guid.NewGuid(), EpisodeId = Guid.NewGuid(), JourneyId = Guid.NewGuid(), NumberId = Guid.NewGuid();
 
     // The runner's registries are static: drop what a test registered.
     public void Dispose()
@@ -120,16 +120,19 @@ public class ValidationTests : IDisposable
         Assert.Contains(await ExternalDependencyValidatorHelper.ValidateObjectDependencies(user), r => !r.IsValid && r.Message.Contains("data reader for type: " + typeof(RoleManagementRecord).FullName));
     }
 
-    [Theory]
-    [InlineData(SerializationType.DataContractXml)]
-    [InlineData(SerializationType.Xml)]
-    [InlineData(SerializationType.Json)]
-    public void SerializationCheck_RoundTripsRecordWithNestedDataContractItems(SerializationType serializationType)
+    // Plain XML cannot hold the episode's interface-typed lists; data-contract XML fills ExtensionData at every level.
+    public static TheoryData<object, SerializationType> RoundTripCases => new()
     {
-        var video = new VideoLibraryRecord { Id = Guid.NewGuid(), Title = "Intro", VideoClosedCaptions = [new() { Localization = Spanish }] };
+        { new JourneyEpisodeTemplate_Video { Id = Guid.NewGuid(), Name = "Intro", LocalizationData = [new() { Id = Guid.NewGuid(), Language = Spanish }] }, SerializationType.DataContractXml },
+        { new VideoLibraryRecord { Id = Guid.NewGuid(), Title = "Intro", VideoClosedCaptions = [new() { Localization = Spanish }] }, SerializationType.Xml },
+        { new VideoLibraryRecord { Id = Guid.NewGuid(), Title = "Intro", VideoClosedCaptions = [new() { Localization = Spanish }] }, SerializationType.Json },
+    };
 
-        Assert.True(SerializationValidationHelper.ValidateObject(video, serializationType).IsValid);
-        Assert.True(SerializationValidationHelper.Validate(video, serializationType).IsValid);
+    [Theory, MemberData(nameof(RoundTripCases))]
+    public void SerializationCheck_RoundTripsRecordWithNestedDataContractItems<TModel>(TModel model, SerializationType serializationType) where TModel : class
+    {
+        Assert.True(SerializationValidationHelper.ValidateObject(model, serializationType).IsValid);
+        Assert.True(SerializationValidationHelper.Validate(model, serializationType).IsValid);
     }
 
     [Fact]
@@ -167,11 +170,14 @@ public class ValidationTests : IDisposable
     {
         { new BusinessEntity { Id = Guid.NewGuid(), InheritableData = Colours() }, new BusinessEntity { Id = Guid.NewGuid() } },
         { new ChildJourney { Id = Guid.NewGuid(), JourneyId = JourneyId, MessagingNumberId = NumberId, AvailableLanguages = [English] }, new ChildJourney { Id = Guid.NewGuid(), JourneyId = JourneyId, CustomVideos = [new() { Episode = Guid.NewGuid(), VideoId = "intro" }] } },
+        // A note on the journey's English, which the child does not offer, still lets its French be checked.
+        { new ChildJourney { Id = Guid.NewGuid(), JourneyId = JourneyId, MessagingNumberId = NumberId, AvailableLanguages = [English] }, new ChildJourney { Id = Guid.NewGuid(), JourneyId = JourneyId, MessagingNumberId = NumberId, AvailableLanguages = [French_Canada] } },
         { StoredJourney(), new Journey { Id = Guid.NewGuid(), JourneyGroupId = Guid.NewGuid(), Episodes = [] } },
         { Episode("intro"), Episode("missing") },
         { new JourneyEpisodeGroupEF { Id = EpisodeGroupId, LocalizationLanguages = [English] }, new JourneyEpisodeGroupEF { Id = EpisodeGroupId, LocalizationLanguages = [English, Spanish] } },
         { new JourneyGroupEF { Id = GroupId }, new JourneyGroupEF { Id = Guid.NewGuid(), FormDefinition = new() { DropDowns = [new() { Id = Guid.NewGuid(), Options = [new() { Id = Guid.NewGuid() }] }] } } },
-        { new SFUser { Id = Guid.NewGuid(), AssignedRoles = [RoleId] }, new SFUser { Id = Guid.NewGuid(), AssignedRoles = [Guid.NewGuid()] } },
+        { new SFUser { Id = Guid.NewGuid(), AssignedRoles = [RoleId] }, new SFUser { Id = Guid.NewGuid(), AssignedRoles = [RoleId, Guid.NewGuid()] } },
+        { new SFUser { Id = Guid.NewGuid(), AssignedRoles = [RoleId] }, new SFUser { Id = Guid.NewGuid(), AssignedRoles = [NurseRoleId] } },
         { new VideoLibraryRecord { Id = Guid.NewGuid(), InternalId = "intro" }, new VideoLibraryRecord { Id = Guid.NewGuid(), InternalId = "unused", ParentEntityType = MediaParentEntityType.BusinessEntity, ParentEntityId = Guid.NewGuid() } },
     };
 
@@ -188,7 +194,9 @@ public class ValidationTests : IDisposable
         ValidationRunner.RegisterCustomValidator<VideoLibraryRecord>(VideoLibraryRecordCustomValidation.ValidateModel);
         Reader<BusinessEntity>();
         Reader<ChildJourney>();
-        await Reader<RoleManagementRecord>().AddOrUpdateAsync(new() { Id = RoleId, Name = "General User" }, Guid.Empty);
+        var roles = Reader<RoleManagementRecord>();
+        await roles.AddOrUpdateAsync(new() { Id = RoleId, Name = "General User" }, Guid.Empty);
+        await roles.AddOrUpdateAsync(new() { Id = NurseRoleId, Name = "Nurse" }, Guid.Empty);
         await Reader<JourneyGroupEF>().AddOrUpdateAsync(new() { Id = GroupId }, Guid.Empty);
         await Reader<JourneyEpisodeGroupEF>().AddOrUpdateAsync(new() { Id = EpisodeGroupId, LocalizationLanguages = [English] }, Guid.Empty);
         await Reader<JourneyEpisodeTemplate_Video>().AddOrUpdateAsync(Episode("intro"), Guid.Empty);

@@ -12,9 +12,7 @@ namespace Evvovel.Core.Data.Shared
             RuleFor(x => x.JourneyGroupId).NotEmpty();
             RuleFor(x => x.Keyword).NotEmpty();
             RuleFor(x => x.MessagingNumberId).NotEmpty();
-            // This builds a rule on a bool expression with no validator attached, so on its own it
-            // reports nothing for a null list.
-            RuleFor(x => x.CampaignVariables != null);
+            RuleFor(x => x.CampaignVariables).NotNull();
             RuleFor(x => x.Version).NotEqual(0);
             RuleFor(x => x.LandingPageDomain).NotEmpty();
             RuleFor(x => x.AvailableLanguages).NotEmpty();
@@ -31,7 +29,7 @@ namespace Evvovel.Core.Data.Shared
                     context.AddFailure($"Default language is {context.InstanceToValidate.DefaultLanguage}" +
                         $" but the list of available languages does not include this");
                 }
-            });
+            }).When(x => x.AvailableLanguages != null);
             RuleFor(x => x.LocalizationData).Custom((val, context) =>
             {
                 // A null localization list is treated as empty, so it passes; each defined
@@ -44,7 +42,7 @@ namespace Evvovel.Core.Data.Shared
                             " the child journey does not have it as an available language");
                     }
                 }
-            });
+            }).When(x => x.AvailableLanguages != null);
         }
     }
 }

@@ -146,7 +146,8 @@ namespace Evvovel.Core.Data.Shared
 					|| x.Thursday
 					|| x.Friday 
 					|| x.Saturday 
-					|| x.Sunday);
+					|| x.Sunday)
+				.When(x => x.DaysToRun != null);
 		}
     }
 }

@@ -156,7 +156,7 @@ namespace Evvovel.Core.Data.Shared
                         // other non-numeric senders.
                         if (Regex.IsMatch(val, @"^\d{4,15}$"))
                         {
-                            context.AddFailure($"The text message sender " + val + " is an numeric value but does start with '+' which is required.");
+                            context.AddFailure($"The text message sender " + val + " is an numeric value but does not start with '+' which is required.");
                         }
                         else
                         {

@@ -60,8 +60,8 @@ namespace Evvovel.Core.Data.Shared
         {
             RuleFor(x => x.Fields).NotEmpty();
             // Field names are matched exactly and case-sensitively.
-            RuleFor(x => x.Fields).Must(x => x.Any(v => v.FieldName == "LocalizationLanguageCode"));
-            RuleFor(x => x.Fields).Must(x => x.Any(v => v.FieldName == "PhoneNumber"));
+            RuleFor(x => x.Fields).Must(x => x.Any(v => v.FieldName == "LocalizationLanguageCode")).When(x => x.Fields != null);
+            RuleFor(x => x.Fields).Must(x => x.Any(v => v.FieldName == "PhoneNumber")).When(x => x.Fields != null);
         }
     }
 }

@@ -83,14 +83,13 @@ namespace Evvovel.Core.Data.Shared
             RuleFor(x => x.Version)
                 .GreaterThan(0);
 
-            // The null check runs before Must, which would throw on a null list when it calls
-            // Any().
+            // Must skips a null list, which would throw in Any(); the null check reports it.
             RuleFor(x => x.LocalizationLanguages)
                 .NotNull();
 
             RuleFor(x => x.LocalizationLanguages)
                 .Must(x => x.Any())
-                ;
+                .When(x => x.LocalizationLanguages != null);
         }
     }
 }

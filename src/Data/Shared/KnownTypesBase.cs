@@ -24,6 +24,7 @@ namespace Evvovel.Core.Data.Shared
     [KnownType(typeof(FieldVCard))]
     [KnownType(typeof(FieldVideo))]
     [KnownType(typeof(FieldDate))]
+    [KnownType(typeof(FieldPhoneNumber))]
 
 
     // Field Types used for Form generation and should be generated based on current APIs

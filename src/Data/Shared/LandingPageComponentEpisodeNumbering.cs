@@ -69,7 +69,9 @@ public class LandingPageComponentEpisodeNumbering : LandingPageComponentBase, IL
     private Dictionary<LocalizationLanguageCode, string> episodeTexts = new Dictionary<LocalizationLanguageCode, string>()
         {
             { LocalizationLanguageCode.English, "Episode" },
+            { LocalizationLanguageCode.English_Canada, "Episode" },
             { LocalizationLanguageCode.Spanish, "Episodio" },
+            { LocalizationLanguageCode.Spanish_Spain, "Episodio" },
             { LocalizationLanguageCode.French_Canada, "Épisode" },
             { LocalizationLanguageCode.Portuguese_Brazil, "Episódio" },
             { LocalizationLanguageCode.Portuguese_Portugal, "Episódio" },
@@ -85,7 +87,9 @@ public class LandingPageComponentEpisodeNumbering : LandingPageComponentBase, IL
     private Dictionary<LocalizationLanguageCode, string> ofTexts = new Dictionary<LocalizationLanguageCode, string>()
         {
             { LocalizationLanguageCode.English, " of " },
+            { LocalizationLanguageCode.English_Canada, " of " },
             { LocalizationLanguageCode.Spanish, " de " },
+            { LocalizationLanguageCode.Spanish_Spain, " de " },
             { LocalizationLanguageCode.French_Canada, " sur " },
             { LocalizationLanguageCode.Portuguese_Brazil, " de " },
             { LocalizationLanguageCode.Portuguese_Portugal, " de " },

@@ -32,7 +32,7 @@ public static class SerializationValidationHelper
         try
         {
             object? newModel = null;
-            // Default means the data-contract XML round-trip.
+            // Unknown means the data-contract XML round-trip.
             if (serializationType == SerializationType.Unknown || serializationType == SerializationType.DataContractXml)
             {
                 var xml = XMLHelper.SerializeToDataContractXML(model);

@@ -202,8 +202,7 @@ public static class SharedHttpClient
     /// </summary>
     public static Func<HttpClient> ClientCreator
     {
-        // Reads DefaultClientTimeout when invoked, so a per-name timeout passed to CreateNewClient
-        // is ignored while this default creator is in place.
+        // Reads DefaultClientTimeout when invoked; CreateNewClient then sets the timeout it was given.
         get;
         set;
     } = () => CreateDefaultClient(DefaultClientTimeout);
@@ -218,8 +217,9 @@ public static class SharedHttpClient
 
     private static HttpClient CreateNewClient(TimeSpan timeout)
     {
-        // The default creator is used first, so the timeout argument is reached only when
-        // ClientCreator is null or returns null.
-        return ClientCreator?.Invoke() ?? CreateDefaultClient(timeout);
+        // The creator's new client gets the timeout asked for, as the factory path does.
+        var client = ClientCreator?.Invoke() ?? CreateDefaultClient(timeout);
+        client.Timeout = timeout;
+        return client;
     }
 }

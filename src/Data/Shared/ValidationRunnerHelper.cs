@@ -38,7 +38,7 @@ public static class ValidationRunnerHelper
     /// <param name="message">The message reported by the validation</param>
     public static void AddCustomFailureMessage<TModel>(TModel model, List<IModelValidationResult<TModel>> results, string message)
     {
-        // Failures are tagged CustomProperty, unlike the CustomInline type used for type-mismatch
+        // Failures are tagged Custom, unlike the CustomInline type used for type-mismatch
         // errors in ValidationRunner.
         var item = ModelValidationResult.CreateFailure(model, ValidationResultType.Custom, message); ;
         results.Add(item);
@@ -53,7 +53,7 @@ public static class ValidationRunnerHelper
     /// <param name="message">The message reported by the validation</param>
     public static void AddCustomWarningMessage<TModel>(TModel model, List<IModelValidationResult<TModel>> results, string message)
     {
-        // Warnings are tagged CustomProperty, just like failures and info messages from this
+        // Warnings are tagged Custom, just like failures and info messages from this
         // class.
         var item = ModelValidationResult.CreateWarning(model, ValidationResultType.Custom, message); ;
         results.Add(item);
@@ -68,7 +68,7 @@ public static class ValidationRunnerHelper
     /// <param name="message">The message reported by the validation</param>
     public static void AddCustomInfoMessage<TModel>(TModel model, List<IModelValidationResult<TModel>> results, string message)
     {
-        // Info messages are tagged CustomProperty, just like failures and warnings from this
+        // Info messages are tagged Custom, just like failures and warnings from this
         // class.
         var item = ModelValidationResult.CreateInfo(model, ValidationResultType.Custom, message); ;
         results.Add(item);

@@ -81,10 +81,9 @@ public static class ChildJourneyCustomValidation
                         }
                     }
                 }
-                // Language coverage is checked only when nothing has been recorded so far,
-                // including the notes from the localization loop above. A single unsupported
-                // journey language therefore suppresses every check in this block.
-                if (!results.Any())
+                // Language coverage is checked only when no failure has been recorded so far; the
+                // notes from the localization loop above do not stop it.
+                if (results.All(m => m.IsValid))
                 {
                     foreach (LocalizationLanguageCode localization in model.AvailableLanguages)
                     {

@@ -6,8 +6,8 @@ using System.Threading.Tasks;
 namespace Evvovel.Core.Data.Shared.Validators;
 
 /// <summary>
-/// Checks that the role store holds a "General User" role and that every role id assigned to the
-/// user exists.
+/// Checks that the user is assigned the store's "General User" role and that every role id assigned
+/// to the user exists.
 /// </summary>
 public static class SFUserCustomValidation
 {
@@ -31,9 +31,9 @@ public static class SFUserCustomValidation
 
                 bool generalUserRoleFound = false;
                 if (roleReader is IFilterableDataReader<RoleManagementRecord> filterableDataReader)
-                    generalUserRoleFound = (await filterableDataReader.GetFilteredAsync(m => string.Equals(m.Name, "General User"))).Any();
+                    generalUserRoleFound = (await filterableDataReader.GetFilteredAsync(m => string.Equals(m.Name, "General User") && model.AssignedRoles.Contains(m.Id))).Any();
                 else
-                    generalUserRoleFound = allRoles.Where(m => string.Equals(m.Name, "General User")).Any();
+                    generalUserRoleFound = allRoles.Where(m => string.Equals(m.Name, "General User") && model.AssignedRoles.Contains(m.Id)).Any();
                 if (!generalUserRoleFound)
                     ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"General user role has not been assigned to this user.");
 

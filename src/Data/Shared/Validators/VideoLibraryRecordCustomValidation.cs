@@ -100,7 +100,7 @@ namespace Evvovel.Core.Data.Shared.Validators
                 // before the failure are kept.
                 ValidationRunnerHelper.AddCustomWarningMessage(model, results, $"Exception occurred while validating {e.Message}");
             }
-            // When no message was produced, a single passing AllValidations result is added so
+            // When no message was produced, a single passing Custom result is added so
             // callers always get an explicit verdict.
             if (!results.Any())
             {
