@@ -276,18 +276,19 @@ namespace Evvovel.Core.Helpers
                         break;
                     case VariableFieldDataTypes.typeVCard:
                         // A contact card expands into one placeholder per part, e.g. "[#
-                        // Doctor.FirstName #]". The address parts are only added when the card has
-                        // an address; otherwise those tokens get no value.
+                        // Doctor.FirstName #]". A variable with no card fills its parts with empty
+                        // text. The address parts are only added when the card has an address;
+                        // otherwise those tokens get no value.
                         var vCard = ((FieldVCard)v).GetValue() as VCard;
-                        addReplacement("[# " + predefinedName + ".FirstName #]", vCard.FirstName);
-                        addReplacement("[# " + predefinedName + ".LastName #]", vCard.LastName);
-                        addReplacement("[# " + predefinedName + ".PhoneNumber #]", vCard.PhoneNumber);
-                        addReplacement("[# " + predefinedName + ".Specialty #]", vCard.Specialty);
-                        addReplacement("[# " + predefinedName + ".Suffix #]", vCard.Suffix);
-                        addReplacement("[# " + predefinedName + ".URL #]", vCard.URL);
-                        addReplacement("[# " + predefinedName + ".VCardName #]", vCard.VCardName);
+                        addReplacement("[# " + predefinedName + ".FirstName #]", vCard?.FirstName);
+                        addReplacement("[# " + predefinedName + ".LastName #]", vCard?.LastName);
+                        addReplacement("[# " + predefinedName + ".PhoneNumber #]", vCard?.PhoneNumber);
+                        addReplacement("[# " + predefinedName + ".Specialty #]", vCard?.Specialty);
+                        addReplacement("[# " + predefinedName + ".Suffix #]", vCard?.Suffix);
+                        addReplacement("[# " + predefinedName + ".URL #]", vCard?.URL);
+                        addReplacement("[# " + predefinedName + ".VCardName #]", vCard?.VCardName);
 
-                        if (vCard.Address != null)
+                        if (vCard?.Address != null)
                         {
                             addReplacement("[# " + predefinedName + ".Address.Address1 #]", vCard.Address.Address1);
                             addReplacement("[# " + predefinedName + ".Address.Address2 #]", vCard.Address.Address2);
@@ -305,13 +306,14 @@ namespace Evvovel.Core.Helpers
                         break;
                     case VariableFieldDataTypes.typeAddress:
                         // An address expands into one placeholder per part, e.g. "[# Office.City
-                        // #]". There is no bare "[# Office #]" token for this type.
+                        // #]". There is no bare "[# Office #]" token for this type. A variable
+                        // with no address fills its parts with empty text.
                         var addr = ((FieldAddress)v).GetValue() as Address;
-                        addReplacement("[# " + predefinedName + ".Address1 #]", addr.Address1);
-                        addReplacement("[# " + predefinedName + ".Address2 #]", addr.Address2);
-                        addReplacement("[# " + predefinedName + ".City #]", addr.City);
-                        addReplacement("[# " + predefinedName + ".State #]", addr.State);
-                        addReplacement("[# " + predefinedName + ".Zip #]", addr.Zip);
+                        addReplacement("[# " + predefinedName + ".Address1 #]", addr?.Address1);
+                        addReplacement("[# " + predefinedName + ".Address2 #]", addr?.Address2);
+                        addReplacement("[# " + predefinedName + ".City #]", addr?.City);
+                        addReplacement("[# " + predefinedName + ".State #]", addr?.State);
+                        addReplacement("[# " + predefinedName + ".Zip #]", addr?.Zip);
                         break;
                 }
             }

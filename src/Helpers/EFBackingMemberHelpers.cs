@@ -67,7 +67,9 @@ namespace Evvovel.Core.Helpers
 
             if (strField == null && strProperty == null)
             {
-                if (type.BaseType != null)
+                // A member of that name that is not a string is reported below rather than searched
+                // for further up.
+                if (type.BaseType != null && !fields.Any(m => m.Name == backingName) && !properties.Any(m => m.Name == backingName))
                 {
                     return GetBackingMember(type.BaseType, property);
                 }

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
 using System;
 using System.Net.Http;
 
@@ -31,6 +32,7 @@ namespace Evvovel.Core.Helpers
             JsonSerializerSettings jsonSettings = new JsonSerializerSettings()
             {
                 TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto,
+                SerializationBinder = LibraryTypesBinder.Instance,
                 DateTimeZoneHandling = DateTimeZoneHandling.Utc
             };
 
@@ -68,6 +70,7 @@ namespace Evvovel.Core.Helpers
             var jsonSettings = new JsonSerializerSettings()
             {
                 TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto,
+                SerializationBinder = LibraryTypesBinder.Instance,
                 DateTimeZoneHandling = DateTimeZoneHandling.Utc
             };
 
@@ -91,6 +94,38 @@ namespace Evvovel.Core.Helpers
                 {
                     throw;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Binds the type names that JSON carries only to this library's types, and to the system's
+        /// objects, strings, value types and generic collections built from them; any other name
+        /// fails to resolve, and the callers above then read the text without type names.
+        /// </summary>
+        private sealed class LibraryTypesBinder : DefaultSerializationBinder
+        {
+            public static readonly LibraryTypesBinder Instance = new();
+
+            public override Type BindToType(string? assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                {
+                    throw new JsonSerializationException($"Type {typeName} is not allowed in JSON");
+                }
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType()!);
+                }
+                bool allowedType = type.Assembly == typeof(JsonHelper).Assembly || type == typeof(string) || type == typeof(object) || type.IsEnum
+                    || (type.IsValueType && type.Namespace == "System")
+                    || (type.IsGenericType && type.Namespace == "System.Collections.Generic");
+                return allowedType && type.GetGenericArguments().All(IsAllowed);
             }
         }
 

@@ -216,16 +216,20 @@ namespace Evvovel.Core.Helpers
         {
             get
             {
-                // Fills the list only while it is empty, so it is built once per process.
-                if (_languageKeywordSuffixes.Count == 0)
+                // Fills the list only while it is empty, so it is built once per process; the lock
+                // keeps two first readers from filling it together.
+                lock (_languageKeywordSuffixes)
                 {
-                    foreach (var lc in Enum.GetValues(typeof(LocalizationLanguageCode)).Cast<LocalizationLanguageCode>().ToList())
+                    if (_languageKeywordSuffixes.Count == 0)
                     {
-                        _languageKeywordSuffixes.Add(new LanguageKeywordSuffix
+                        foreach (var lc in Enum.GetValues(typeof(LocalizationLanguageCode)).Cast<LocalizationLanguageCode>().ToList())
                         {
-                            Language = lc,
-                            Suffix = lc.GetLanguageTag()
-                        });
+                            _languageKeywordSuffixes.Add(new LanguageKeywordSuffix
+                            {
+                                Language = lc,
+                                Suffix = lc.GetLanguageTag()
+                            });
+                        }
                     }
                 }
 

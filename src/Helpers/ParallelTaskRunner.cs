@@ -169,19 +169,20 @@ namespace Evvovel.Core.Helpers
                         foreach (var task in tasks)
                         {
                             if (!task.IsCompleted) replacedTaskList.Add(task);
-                            if (task.IsFaulted && Configuration.RetryTaskOnInvalidOperationException)
+                            if (task.IsFaulted && (Configuration.RetryTaskOnInvalidOperationException || Configuration.ThrowExceptionOnFaultedTask))
                                 if (!(Configuration.CancellationTokenSource?.IsCancellationRequested ?? false))
                                     try
                                     {
                                         // Awaiting a faulted task rethrows its first inner
                                         // exception, and that is how the exception type is told
                                         // apart. This only happens when retry on
-                                        // InvalidOperationException is enabled. Otherwise faulted
-                                        // tasks leave the list silently until the final WhenAll,
-                                        // which only sees tasks still running.
+                                        // InvalidOperationException or throwing on faulted tasks is
+                                        // enabled. Otherwise faulted tasks leave the list silently
+                                        // until the final WhenAll, which only sees tasks still
+                                        // running.
                                         await task.ConfigureAwait(false);
                                     }
-                                    catch (InvalidOperationException)
+                                    catch (InvalidOperationException) when (Configuration.RetryTaskOnInvalidOperationException)
                                     {
                                         // Tasks are matched by Task.Id, and the index points into
                                         // allTasksList, so the retried task replaces the failed
@@ -218,9 +219,9 @@ namespace Evvovel.Core.Helpers
                         var startCounter = counter;
                         // Free slots are MaxDegreeOfParallelism minus the running count, capped by
                         // what remains unstarted. For example, with max 8, 5 running and 10 left,
-                        // 3 are started.
+                        // 3 are started. tasks grows as each one starts, so it alone is the count.
                         for (var i = 0;
-                             i + tasks.Count < Configuration.MaxDegreeOfParallelism && i + startCounter < totalTaskLength;
+                             tasks.Count < Configuration.MaxDegreeOfParallelism && i + startCounter < totalTaskLength;
                              i++)
                         {
                             // The counter indexes the original array first and then continues into

@@ -163,8 +163,9 @@ public static class ReflectionHelpers
     }
 
     /// <summary>
-    /// The method must return a Task; a Task&lt;T&gt; result is read through reflection, and a
-    /// plain Task yields the runtime's placeholder result object rather than a typed value.
+    /// The method must return a Task; a Task&lt;T&gt; result is read through reflection. A plain
+    /// Task yields the runtime's placeholder result object when it is an async method's task, and
+    /// null when it has no result at all, such as Task.CompletedTask.
     /// </summary>
     public static async Task<object> InvokeAsync(this MethodInfo method, object obj, params object[]? parameters)
     {
@@ -175,7 +176,7 @@ public static class ReflectionHelpers
         await task.ConfigureAwait(false);
 
         var resultProperty = task.GetType().GetProperty("Result");
-        var funcReturnType = resultProperty.GetValue(task);
+        var funcReturnType = resultProperty?.GetValue(task);
 
         return funcReturnType;
     }

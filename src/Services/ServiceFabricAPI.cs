@@ -19,6 +19,7 @@ namespace Evvovel.Core.Services
         private HttpClient _client = null;
         private string _urlRoot = null;
         private string _controllerPrefix = null;
+        private string _token = null;
 
         /// <summary>
         /// urlRoot must end with a separator, and so must controllerPrefix when it is non-empty,
@@ -37,11 +38,24 @@ namespace Evvovel.Core.Services
         public ServiceFabricAPI(string urlRoot, string token)
         {
             _urlRoot = urlRoot;
-            // Setting Authorization on the shared client applies this token to every request made
-            // through that client, including those of other instances.
+            // The client may be shared, so the token goes on each request of this instance, not on
+            // the client's default headers.
             _client = SharedHttpClient.Client;
+            _token = token;
+        }
 
-            _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+        /// <summary>
+        /// Sends one request through the client, with the token as its Bearer authorization when one
+        /// was given.
+        /// </summary>
+        internal static Task<HttpResponseMessage> SendAsync(HttpClient client, string token, HttpMethod method, string url, HttpContent content = null)
+        {
+            var request = new HttpRequestMessage(method, url) { Content = content };
+            if (token != null)
+            {
+                request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+            }
+            return client.SendAsync(request);
         }
 
         /// <summary>
@@ -94,7 +108,7 @@ namespace Evvovel.Core.Services
         {
             string serializationPath = GetSerializationPath(serializationType);
 
-            HttpResponseMessage response = await this._client.PostAsync(this.GetURL() + serializationPath, HttpContentHelpers.CreateHttpStringContent(itemToAdd, serializationType));
+            HttpResponseMessage response = await SendAsync(this._client, this._token, HttpMethod.Post, this.GetURL() + serializationPath, HttpContentHelpers.CreateHttpStringContent(itemToAdd, serializationType));
             if (response.IsSuccessStatusCode)
             {
                 //parse result
@@ -110,7 +124,7 @@ namespace Evvovel.Core.Services
         {
             string serializationPath = GetSerializationPath(serializationType);
 
-            HttpResponseMessage response = await this._client.PostAsync(this.GetURL() + "/log" + serializationPath , HttpContentHelpers.CreateHttpStringContent(itemToLog, serializationType));
+            HttpResponseMessage response = await SendAsync(this._client, this._token, HttpMethod.Post, this.GetURL() + "/log" + serializationPath , HttpContentHelpers.CreateHttpStringContent(itemToLog, serializationType));
             if (response.IsSuccessStatusCode)
             {
                 //parse result
@@ -130,7 +144,7 @@ namespace Evvovel.Core.Services
 
             // The serialization path goes before the query string, as in
             // "svc/api/Campaign/json?id=..."; a Guid formats with hyphens and needs no escaping.
-            HttpResponseMessage response = await this._client.DeleteAsync($"{this.GetURL()}{serializationPath}?id={id}");
+            HttpResponseMessage response = await SendAsync(this._client, this._token, HttpMethod.Delete, $"{this.GetURL()}{serializationPath}?id={id}");
             if (response.IsSuccessStatusCode)
             {
                 //parse result
@@ -146,7 +160,7 @@ namespace Evvovel.Core.Services
         {
             string serializationPath = GetSerializationPath(serializationType);
 
-            HttpResponseMessage response = await this._client.GetAsync(this.GetURL() + "/ListAll" + serializationPath);
+            HttpResponseMessage response = await SendAsync(this._client, this._token, HttpMethod.Get, this.GetURL() + "/ListAll" + serializationPath);
             // Read methods throw HttpRequestException from EnsureSuccessStatusCode without reading
             // the body, unlike the post and delete methods, which throw InvalidOperationException
             // carrying the server's message.
@@ -158,7 +172,7 @@ namespace Evvovel.Core.Services
         {
             string serializationPath = GetSerializationPath(serializationType);
 
-            HttpResponseMessage response = await this._client.GetAsync(this.GetURL() + "/ListAllTags" + serializationPath);
+            HttpResponseMessage response = await SendAsync(this._client, this._token, HttpMethod.Get, this.GetURL() + "/ListAllTags" + serializationPath);
             response.EnsureSuccessStatusCode();
             return SerializationHelper.Deserialize<List<EvvovelTag>>(await response.Content.ReadAsStringAsync(), serializationType);
         }
@@ -167,7 +181,7 @@ namespace Evvovel.Core.Services
         {
             string serializationPath = GetSerializationPath(serializationType);
 
-            HttpResponseMessage  response = await this._client.GetAsync($"{this.GetURL()}{serializationPath}?id={id}");
+            HttpResponseMessage  response = await SendAsync(this._client, this._token, HttpMethod.Get, $"{this.GetURL()}{serializationPath}?id={id}");
             response.EnsureSuccessStatusCode();
             return SerializationHelper.Deserialize<T>(await response.Content.ReadAsStringAsync(), serializationType);
         }
@@ -176,7 +190,7 @@ namespace Evvovel.Core.Services
         {
             string serializationPath = GetSerializationPath(serializationType);
 
-            HttpResponseMessage response = await this._client.GetAsync($"{this.GetURL()}/GetAllByCreatedDay{serializationPath}?month={month}&day={day}&year={year}");
+            HttpResponseMessage response = await SendAsync(this._client, this._token, HttpMethod.Get, $"{this.GetURL()}/GetAllByCreatedDay{serializationPath}?month={month}&day={day}&year={year}");
             response.EnsureSuccessStatusCode();
             return SerializationHelper.Deserialize<List<T>>(await response.Content.ReadAsStringAsync(), serializationType);
         }

@@ -16,6 +16,7 @@ namespace Evvovel.Core.Services
     {
         private HttpClient _client = null;
         private string _url = null;
+        private string _token = null;
 
         public ServiceFabricGetOnlyAPI(string url, HttpClient httpClient)
         {
@@ -26,11 +27,10 @@ namespace Evvovel.Core.Services
         public ServiceFabricGetOnlyAPI(string url, string token)
         {
             _url = url;
-            // The token becomes the shared client's default Authorization header for all its
-            // users.
+            // The client may be shared, so the token goes on each request of this instance, not on
+            // the client's default headers.
             _client = SharedHttpClient.Client;
-
-            _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+            _token = token;
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Evvovel.Core.Services
 
         public async Task<T> GetAsync(SerializationType serializationType = SerializationType.Unknown)
         {
-            HttpResponseMessage response = await this._client.GetAsync(this.GetURL(serializationType));
+            HttpResponseMessage response = await ServiceFabricAPI<T>.SendAsync(this._client, this._token, HttpMethod.Get, this.GetURL(serializationType));
             // Failures throw HttpRequestException; the response body is not read.
             response.EnsureSuccessStatusCode();
             return SerializationHelper.Deserialize<T>(await response.Content.ReadAsStringAsync(), serializationType);

@@ -29,7 +29,7 @@ public class CampaignVariableTests
         { new FieldDate(), Date, Date.ToString() },
         { new FieldAddress(), new Address { City = "Paris" }, null },
         { new FieldFileList(), new List<Guid> { Image }, null },
-        { new FieldKeyValueList(), new List<Data.Shared.KeyValuePair> { new() { Key = "k", Value = "v" } }, null },
+        { new FieldKeyValueList(), new List<Data.Shared.KeyValuePair> { new() { Key = "k", Value = "v" }, new() { Key = "l", Value = "w" } }, "k: v, l: w" },
     };
 
     [Theory, MemberData(nameof(Fields))]
@@ -65,7 +65,7 @@ public class CampaignVariableTests
     public async Task Helper_ManagesVariables_AndFillsTokens()
     {
         var f = await RegisterFields(("First Name", VariableFieldDataTypes.typeText), ("Office Phone", VariableFieldDataTypes.typePhoneNumber),
-            ("Doctor", VariableFieldDataTypes.typeVCard), ("Office", VariableFieldDataTypes.typeAddress));
+            ("Doctor", VariableFieldDataTypes.typeVCard), ("Office", VariableFieldDataTypes.typeAddress), ("Nurse", VariableFieldDataTypes.typeVCard), ("Home", VariableFieldDataTypes.typeAddress));
         var doctor = new VCard { FirstName = "Grace", PhoneNumber = "+15557654321", Address = new Address { City = "Paris" } };
 
         var variables = new List<ICampaignVariable>()
@@ -82,6 +82,11 @@ public class CampaignVariableTests
         Assert.Equal(4, variables.Count);
         Assert.Equal("Ada Lovelace +15551234567 Grace Paris 75001<br>",
             await variables.DoVariableReplacementsAsync("[# FirstName #] [# OfficePhone #] [# Doctor.FirstName #] [# Doctor.Address.City #] [# Office.Zip #]" + General.NewLine, true));
+        // A card or an address variable with no value fills its tokens with empty text.
+        var nurse = new FieldVCard { PredefinedFieldId = f["Nurse"].Id };
+        variables.AddRange([nurse, new FieldAddress { PredefinedFieldId = f["Home"].Id }]);
+        Assert.Equal("Ada Lovelace, , .", await variables.DoVariableReplacementsAsync("[# FirstName #], [# Nurse.FirstName #], [# Home.City #]."));
+        Assert.Equal("", nurse.GetValueAsString());
     }
 
     [Fact]

@@ -28,6 +28,23 @@ public class GeneralHelperTests
         Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, results);
         Assert.Equal(2, mostRunning);
         await Assert.ThrowsAsync<ArgumentException>(() => runner.RunTasks(new Func<Task>[] { () => Task.FromException(new ArgumentException()) }));
+        var noRetry = new ParallelTaskRunner(new ParallelTaskRunnerConfiguration { RetryTaskOnInvalidOperationException = false });
+        await Assert.ThrowsAsync<InvalidOperationException>(() => noRetry.RunTasks(new Func<Task>[] { () => Task.FromException(new InvalidOperationException()), () => Task.Delay(50) }));
+    }
+
+    [Fact]
+    public async Task ParallelTaskRunner_StartsAsManyTasksAsThereAreFreeSlots()
+    {
+        var started = 0;
+        var release = new TaskCompletionSource();
+        var runner = new ParallelTaskRunner(new ParallelTaskRunnerConfiguration { MaxDegreeOfParallelism = 4, CheckForNewTasksInterval = TimeSpan.FromMinutes(1) });
+        Func<Task> waiting = () => { Interlocked.Increment(ref started); return release.Task; };
+
+        var run = runner.RunTasks(Enumerable.Repeat<Func<Task>>(() => Task.CompletedTask, 4).Concat(Enumerable.Repeat(waiting, 4)));
+
+        Assert.Equal(4, started); // all four slots the finished tasks left are filled in one pass
+        release.SetResult();
+        Assert.Equal(8, (await run.WaitAsync(TimeSpan.FromSeconds(20))).Count);
     }
 
     [Fact]
@@ -94,6 +111,7 @@ public class GeneralHelperTests
         Assert.IsType<IntegrationFilter_OnlyUsedForSerilizationToUiLayer>(typeof(IIntegrationFilter).CreateInstancesOf<IIntegrationFilter>(library).Single());
         Assert.Equal("Main", new MessagingNumberRecord().Map(new { Name = "Main", Unknown = 1 }).Name);
         Assert.Equal(42, await typeof(GeneralHelperTests).GetMethod(nameof(Twice))!.InvokeAsync(null, 21));
+        Assert.Null(await typeof(Task).GetMethod(nameof(Task.Run), [typeof(Action)])!.InvokeAsync(null, (Action)(() => { })));
         Assert.True(((Expression<Action>)(() => EFBackingMemberHelpers_StoresPropertiesAsJsonAndReadsThemBack())).HasAttribute(typeof(FactAttribute)));
         Assert.True(typeof(MessagingNumberRecord).HasAttribute(typeof(ValidatorAttribute), false));
     }

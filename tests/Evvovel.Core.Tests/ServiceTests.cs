@@ -54,6 +54,21 @@ public class ServiceTests : IAsyncLifetime
     }
 
     [Fact]
+    public async Task ServiceFabricAPIs_EachSendTheirOwnToken()
+    {
+        var api = Api<EvvovelTag>();
+        var tag = await api.AddOrUpdateAsync(new EvvovelTag { Tag = "North" }, SerializationType.Json);
+        var reader = new ServiceFabricGetOnlyAPI<EvvovelTag>($"{root}api/EvvovelTag?id={tag.Id}", RecordService.DefaultToken);
+        var otherReader = new ServiceFabricGetOnlyAPI<EvvovelTag>($"{root}api/EvvovelTag?id={tag.Id}", "another-entity-token");
+        var otherEntity = new ServiceFabricAPI<EvvovelTag>(root, "another-entity-token");
+
+        Assert.Equal("North", (await api.GetAsync(tag.Id, SerializationType.Json)).Tag);
+        Assert.Equal("North", (await reader.GetAsync(SerializationType.Json)).Tag);
+        await Assert.ThrowsAsync<HttpRequestException>(() => otherReader.GetAsync(SerializationType.Json));
+        await Assert.ThrowsAsync<InvalidOperationException>(() => otherEntity.AddOrUpdateAsync(tag, SerializationType.Json));
+    }
+
+    [Fact]
     public async Task ServiceFabricAPI_TypeNameOverride_CallsTheNamedService()
     {
         ServiceFabricAPI<EvvovelTagArchive>.TypeNameOverrides[typeof(EvvovelTagArchive)] = nameof(EvvovelTag);
