@@ -57,11 +57,16 @@ public class JourneyTests
     [Theory]
     [InlineData(LocalizationLanguageCode.English_Canada, "Episode 2 of 6")]
     [InlineData(LocalizationLanguageCode.Spanish_Spain, "Episodio 2 de 6")]
-    public void EpisodeNumbering_DisplayText_IsInTheComponentsLanguage(LocalizationLanguageCode language, string expected)
+    public void EpisodeNumbering_DisplayText_IsInTheComponentsLanguage_AlsoInAStoredView(LocalizationLanguageCode language, string expected)
     {
         var numbering = (LandingPageComponentEpisodeNumbering)new LandingPageComponentEpisodeNumberingBuilder().SetValues(2, 6).SetLocalization(language).Build();
+        var view = new LandingPageView { Simulation = LandingPageSimulationMode.Testing, Components = [numbering] };
+
+        var stored = view.Serialize(SerializationType.DataContractXml).Deserialize<LandingPageView>(SerializationType.DataContractXml);
 
         Assert.Equal(expected, numbering.DisplayText);
+        Assert.Equal(expected, Assert.IsType<LandingPageComponentEpisodeNumbering>(Assert.Single(stored.Components)).DisplayText);
+        Assert.NotEqual(LandingPageSimulationMode.Isolated, stored.Simulation);
     }
 
     [Fact]

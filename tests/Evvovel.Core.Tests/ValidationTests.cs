@@ -8,7 +8,7 @@ namespace Evvovel.Core.Tests;
 
 public class ValidationTests : IDisposable
 {
-    static readonly Guid RoleId = Guid.NewGuid(), NurseRoleId = Guid.NewGuid(), GroupId = Guid.NewGuid(), EpisodeGroupId = Guid.NewGuid(), EpisodeId = Guid.NewGuid(), JourneyId = Guid.NewGuid(), NumberId = Guid.NewGuid();
+    static readonly Guid RoleId = Guid.NewGuid(), NurseRoleId = Guid.NewGuid(), GroupId = Guid.NewGuid(), EpisodeGroupId = Guid.NewGuid(), EpisodeId = Guid.NewGuid(), JourneyId = Guid.NewGuid(), NumberId = Guid.NewGuid(), BareJourneyId = Guid.NewGuid(), BareEpisodeGroupId = Guid.NewGuid();
 
     // The runner's registries are static: drop what a test registered.
     public void Dispose()
@@ -172,10 +172,16 @@ public class ValidationTests : IDisposable
         { new ChildJourney { Id = Guid.NewGuid(), JourneyId = JourneyId, MessagingNumberId = NumberId, AvailableLanguages = [English] }, new ChildJourney { Id = Guid.NewGuid(), JourneyId = JourneyId, CustomVideos = [new() { Episode = Guid.NewGuid(), VideoId = "intro" }] } },
         // A note on the journey's English, which the child does not offer, still lets its French be checked.
         { new ChildJourney { Id = Guid.NewGuid(), JourneyId = JourneyId, MessagingNumberId = NumberId, AvailableLanguages = [English] }, new ChildJourney { Id = Guid.NewGuid(), JourneyId = JourneyId, MessagingNumberId = NumberId, AvailableLanguages = [French_Canada] } },
+        // A journey that is not stored, and one stored with no localization data.
+        { new ChildJourney { Id = Guid.NewGuid(), JourneyId = JourneyId, MessagingNumberId = NumberId, AvailableLanguages = [English] }, new ChildJourney { Id = Guid.NewGuid(), JourneyId = Guid.NewGuid(), MessagingNumberId = NumberId, AvailableLanguages = [English] } },
+        { new ChildJourney { Id = Guid.NewGuid(), JourneyId = JourneyId, MessagingNumberId = NumberId, AvailableLanguages = [English] }, new ChildJourney { Id = Guid.NewGuid(), JourneyId = BareJourneyId, MessagingNumberId = NumberId, AvailableLanguages = [English] } },
         { StoredJourney(), new Journey { Id = Guid.NewGuid(), JourneyGroupId = Guid.NewGuid(), Episodes = [] } },
         { Episode("intro"), Episode("missing") },
+        // An episode group stored with no language list, and an episode with no localization data.
+        { Episode("intro"), new JourneyEpisodeTemplate_Video { Id = EpisodeId, JourneyEpisodeGroupId = BareEpisodeGroupId, VideoSelection = "missing", LocalizationData = [new() { Language = English }] } },
+        { Episode("intro"), new JourneyEpisodeTemplate_Video { Id = EpisodeId, JourneyEpisodeGroupId = EpisodeGroupId, VideoSelection = "intro", LocalizationData = null } },
         { new JourneyEpisodeGroupEF { Id = EpisodeGroupId, LocalizationLanguages = [English] }, new JourneyEpisodeGroupEF { Id = EpisodeGroupId, LocalizationLanguages = [English, Spanish] } },
-        { new JourneyGroupEF { Id = GroupId }, new JourneyGroupEF { Id = Guid.NewGuid(), FormDefinition = new() { DropDowns = [new() { Id = Guid.NewGuid(), Options = [new() { Id = Guid.NewGuid() }] }] } } },
+        { new JourneyGroupEF { Id = GroupId }, new JourneyGroupEF { Id = GroupId, FormDefinition = new() { DropDowns = [new() { Id = Guid.NewGuid(), Options = [new() { Id = Guid.NewGuid() }] }] } } },
         { new SFUser { Id = Guid.NewGuid(), AssignedRoles = [RoleId] }, new SFUser { Id = Guid.NewGuid(), AssignedRoles = [RoleId, Guid.NewGuid()] } },
         { new SFUser { Id = Guid.NewGuid(), AssignedRoles = [RoleId] }, new SFUser { Id = Guid.NewGuid(), AssignedRoles = [NurseRoleId] } },
         { new VideoLibraryRecord { Id = Guid.NewGuid(), InternalId = "intro" }, new VideoLibraryRecord { Id = Guid.NewGuid(), InternalId = "unused", ParentEntityType = MediaParentEntityType.BusinessEntity, ParentEntityId = Guid.NewGuid() } },
@@ -198,9 +204,13 @@ public class ValidationTests : IDisposable
         await roles.AddOrUpdateAsync(new() { Id = RoleId, Name = "General User" }, Guid.Empty);
         await roles.AddOrUpdateAsync(new() { Id = NurseRoleId, Name = "Nurse" }, Guid.Empty);
         await Reader<JourneyGroupEF>().AddOrUpdateAsync(new() { Id = GroupId }, Guid.Empty);
-        await Reader<JourneyEpisodeGroupEF>().AddOrUpdateAsync(new() { Id = EpisodeGroupId, LocalizationLanguages = [English] }, Guid.Empty);
+        var episodeGroups = Reader<JourneyEpisodeGroupEF>();
+        await episodeGroups.AddOrUpdateAsync(new() { Id = EpisodeGroupId, LocalizationLanguages = [English] }, Guid.Empty);
+        await episodeGroups.AddOrUpdateAsync(new() { Id = BareEpisodeGroupId, LocalizationLanguages = null }, Guid.Empty);
         await Reader<JourneyEpisodeTemplate_Video>().AddOrUpdateAsync(Episode("intro"), Guid.Empty);
-        await Reader<Journey>().AddOrUpdateAsync(StoredJourney(), Guid.Empty);
+        var journeys = Reader<Journey>();
+        await journeys.AddOrUpdateAsync(StoredJourney(), Guid.Empty);
+        await journeys.AddOrUpdateAsync(new() { Id = BareJourneyId, LocalizationData = null }, Guid.Empty);
         await Reader<MessagingNumberRecord>().AddOrUpdateAsync(new() { Id = NumberId, CoreMessages = [new() { Language = English }] }, Guid.Empty);
         var videos = new InMemoryRepository<VideoLibraryRecord>();
         await videos.AddOrUpdateAsync(new() { Id = Guid.NewGuid(), InternalId = "intro", LocalizationCode = English }, Guid.Empty);
@@ -209,6 +219,8 @@ public class ValidationTests : IDisposable
         var passing = await ValidationRunner.ValidateCustomRequirements(valid);
         Assert.NotEmpty(passing);
         Assert.All(passing, r => Assert.True(r.IsValid, r.Message));
-        Assert.Contains(await ValidationRunner.ValidateCustomRequirements(invalid), r => !r.IsValid && !r.Message.StartsWith("Exception"));
+        var failing = await ValidationRunner.ValidateCustomRequirements(invalid);
+        Assert.Contains(failing, r => !r.IsValid);
+        Assert.DoesNotContain(failing, r => r.Message.StartsWith("Exception"));
     }
 }

@@ -77,9 +77,8 @@ namespace Evvovel.Core.Data.Shared
 
         public string GetValueAsString()
         {
-            // ToString on a List gives its type name, not its entries; a null list throws before
-            // the fallback to an empty string is reached.
-            return this.KeyValueListValue.ToString() ?? "";
+            // Each entry as "Key: Value", joined by commas; no list gives an empty string.
+            return this.KeyValueListValue == null ? "" : string.Join(", ", this.KeyValueListValue.Select(m => $"{m.Key}: {m.Value}"));
         }
     }
 }

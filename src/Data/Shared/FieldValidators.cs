@@ -220,9 +220,8 @@ namespace Evvovel.Core.Data.Shared
         /// <returns></returns>
         public string GetValueAsString()
         {
-            // Throws a NullReferenceException when VCardValue is null; the ?? only covers a card
-            // whose name is null.
-            return this.VCardValue.VCardName ?? "";
+            // No card, or a card with no name, gives an empty string.
+            return this.VCardValue?.VCardName ?? "";
         }
 
         #endregion // GetStringValue

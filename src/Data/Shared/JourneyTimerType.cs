@@ -3,13 +3,13 @@ using System.ComponentModel;
 namespace Evvovel.Core.Data.Shared
 {
 	/// <summary>
-	/// Both members carry the description "Unknown", so descriptions cannot tell them apart.
+	/// How strictly a timer is kept: soft or hard.
 	/// </summary>
 	public enum JourneyTimerHardness : byte
 	{
-		[Description("Unknown")]
+		[Description("Soft")]
 		Soft = 0,
-		[Description("Unknown")]
+		[Description("Hard")]
 		Hard = 1
 	}
 

@@ -66,7 +66,7 @@ public class LandingPageComponentEpisodeNumbering : LandingPageComponentBase, IL
     /// Supplies the "Episode" word for DisplayText; a language code missing here yields null, which
     /// interpolates as an empty string, so the text starts with a space.
     /// </summary>
-    private Dictionary<LocalizationLanguageCode, string> episodeTexts = new Dictionary<LocalizationLanguageCode, string>()
+    private static readonly Dictionary<LocalizationLanguageCode, string> episodeTexts = new Dictionary<LocalizationLanguageCode, string>()
         {
             { LocalizationLanguageCode.English, "Episode" },
             { LocalizationLanguageCode.English_Canada, "Episode" },
@@ -84,7 +84,7 @@ public class LandingPageComponentEpisodeNumbering : LandingPageComponentBase, IL
     /// Separators carry their own spaces where the language needs them; Japanese and Korean_South use a bare
     /// slash so the numbers sit next to it.
     /// </summary>
-    private Dictionary<LocalizationLanguageCode, string> ofTexts = new Dictionary<LocalizationLanguageCode, string>()
+    private static readonly Dictionary<LocalizationLanguageCode, string> ofTexts = new Dictionary<LocalizationLanguageCode, string>()
         {
             { LocalizationLanguageCode.English, " of " },
             { LocalizationLanguageCode.English_Canada, " of " },

@@ -8,8 +8,8 @@ namespace Evvovel.Core.Data.Shared
     public enum LandingPageSimulationMode:int
     {
         /// <summary>
-        /// Isolated and Testing share the value 10, so they compare equal and converting 10 back to
-        /// a name is ambiguous.
+        /// Isolated and Testing have values of their own, so each mode is told apart when checked
+        /// or stored.
         /// </summary>
         [Description("Unknown")]
         None = 0,
@@ -17,7 +17,7 @@ namespace Evvovel.Core.Data.Shared
         Isolated = 10,
         /// Note: This is used for the auto test it can not be isolated. (Firstname is still hit)
         [Description("Testing")]
-        Testing = 10,
+        Testing = 20,
     }
     /// <summary>
     /// Byte-backed. Repcast is obsolete, but keep its value 3 so stored data still reads.

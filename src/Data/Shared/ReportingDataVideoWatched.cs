@@ -23,11 +23,11 @@ namespace Evvovel.Core.Data.Shared
 		public ReportingDataVideoWatchedStatus VideoWatchedStatus { get; set; }
 
 		[DataMember]
-		[DataType("decimal(3, 7)")]
+		[DataType("decimal(10, 7)")]
 		public decimal EventVideoTime { get; set; }
 
 		[DataMember]
-		[DataType("decimal(3, 7)")]
+		[DataType("decimal(10, 7)")]
 		public decimal VideoTotalTime { get; set; }
 
 		[DataMember]

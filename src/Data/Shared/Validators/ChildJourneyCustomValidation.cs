@@ -30,9 +30,19 @@ public static class ChildJourneyCustomValidation
                 BusinessEntity businessEntity = await businessEntityReader.GetAsync(model.BusinessEntityId);
                 MessagingNumberRecord messagingNumberRecord = await messagingNumberReader.GetAsync(model.MessagingNumberId);
                 Journey journey = await journeyReader.GetAsync(model.JourneyId);
+                // A missing journey or messaging number is a failure, which also skips the language
+                // coverage checks that read them; a missing business entity has no inherited data.
+                if (messagingNumberRecord == null)
+                {
+                    ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Unable to find messaging number with id {model.MessagingNumberId}");
+                }
+                if (journey == null)
+                {
+                    ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Unable to find journey with id {model.JourneyId}");
+                }
                 // A language on the journey that the child does not offer is only a note, not a
                 // failure. The opposite case is a failure further down.
-                foreach (JourneyLocalization localizationData in journey.LocalizationData ?? new List<JourneyLocalization>())
+                foreach (JourneyLocalization localizationData in journey?.LocalizationData ?? new List<JourneyLocalization>())
                 {
                     if (!model.AvailableLanguages.Any(m => m == localizationData.Language))
                     {
@@ -44,7 +54,7 @@ public static class ChildJourneyCustomValidation
                 // per-language episode checks below therefore cover only the episodes that were
                 // found.
                 List<JourneyEpisodeTemplate_Video> episodes = new List<JourneyEpisodeTemplate_Video>();
-                foreach (JourneyEpisode episodeLink in journey.Episodes)
+                foreach (JourneyEpisode episodeLink in journey?.Episodes ?? new List<JourneyEpisode>())
                 {
                     JourneyEpisodeTemplate_Video episode = await videoEpisodeReader.GetAsync(episodeLink.EpisodeId);
                     if (episode == null)
@@ -101,17 +111,16 @@ public static class ChildJourneyCustomValidation
                                 ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Messaging number with id: {messagingNumberRecord.Id}, name: {messagingNumberRecord.Name} opt-in group id: {messagingGroup.Id} name: {messagingGroup.Name} does not have opt-in localized for {localization} ");
                             }
                         }
-                        // This line is not null-guarded like the loop above. A journey without
-                        // localization data throws here, and the exception becomes a warning
-                        // instead of a failure.
-                        if (!journey.LocalizationData.Any((JourneyLocalization m) => m.Language == localization))
+                        // A journey without localization data defines no language, so each
+                        // offered language fails here.
+                        if (journey.LocalizationData?.Any((JourneyLocalization m) => m.Language == localization) != true)
                         {
                             ModelValidationResult<ChildJourney> item2 = ModelValidationResult.CreateFailure(model, ValidationResultType.Custom, $"Localization {localization} has not been defined for journey but is marked as available by the child journey");
                             results.Add(item2);
                         }
                         foreach (JourneyEpisodeTemplate_Video episode2 in episodes)
                         {
-                            if (episode2.LocalizationData.Any((JourneyEpisodeTemplate_Video_Localization m) => m.Language == localization) == false)
+                            if (episode2.LocalizationData?.Any((JourneyEpisodeTemplate_Video_Localization m) => m.Language == localization) != true)
                             {
                                 ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Episode in the journey with id: {episode2.Id}, name: {episode2.Name} is not localized for {localization}");
                             }

@@ -31,9 +31,8 @@ public static class JourneyEpisodeCustomValidation
                     if (!(episodeGroup.LocalizationLanguages?.Any(m => m == localizationData.Language) ?? false))
                         ValidationRunnerHelper.AddCustomWarningMessage(model, results, $"Localization {localizationData.Language} is defined on the episode but the episode group does not support it");
                 }
-                // The group's LocalizationLanguages is iterated here without a null fallback. If
-                // it is null, the exception lands in the catch below and becomes a warning.
-                foreach (var localization in episodeGroup.LocalizationLanguages)
+                // A group with no language list requires no language here.
+                foreach (var localization in episodeGroup.LocalizationLanguages ?? new List<LocalizationLanguageCode>())
                 {
                     if (!(model.LocalizationData?.Any(m => m.Language == localization) ?? false))
                         ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Localization {localization} has not been defined for episode {model.Name} id: {model.Id}");
@@ -51,9 +50,8 @@ public static class JourneyEpisodeCustomValidation
                 //main video
                 var videoSelection = model.VideoSelection;
                 var episodeVideoRecords = await ValidationRunner.LookupVideosByInternalId(videoSelection);
-                // Unlike the loops above, LocalizationData has no null fallback here. A null list
-                // throws and the catch turns it into a warning.
-                foreach (var localizationData in model.LocalizationData)
+                // An episode with no localization data needs no video per language.
+                foreach (var localizationData in model.LocalizationData ?? new List<JourneyEpisodeTemplate_Video_Localization>())
                 {
                     // A video matches a language if it has that exact code, or
                     // English. So an English-only video satisfies every language.
@@ -67,7 +65,7 @@ public static class JourneyEpisodeCustomValidation
                 foreach (var id in model?.AdditionalVideoIds ?? new List<string>())
                 {
                     var additionalVideoRecords = await ValidationRunner.LookupVideosByInternalId(id);
-                    foreach (var localizationData in model.LocalizationData)
+                    foreach (var localizationData in model.LocalizationData ?? new List<JourneyEpisodeTemplate_Video_Localization>())
                     {
                         bool foundLocalization = additionalVideoRecords.Any(m => m.LocalizationCode == localizationData.Language ||
                                                                               m.LocalizationCode == LocalizationLanguageCode.English);

@@ -49,7 +49,7 @@ public static class JourneyGroupCustomValidation
                     var foundPossibility = allPossibilities.Where(m => m.IsEquivalentTo(journey.JourneyGroupFormValues));
                     string journeyDebugString = string.Join(" , ", 
                         journey.JourneyGroupFormValues?.Values?.OrderBy(m => m.DropDownId)
-                        .Select(m => $"(DropDown: {m.DropDownId}, Value: {m.Value})"));
+                        .Select(m => $"(DropDown: {m.DropDownId}, Value: {m.Value})") ?? []);
                     if (!foundPossibility.Any())
                         ValidationRunnerHelper.AddCustomWarningMessage(model, results, $"Journey in journey group has form values but the journey group does not support these form values. {journeyDebugString}");
                 }
