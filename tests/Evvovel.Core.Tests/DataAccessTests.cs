@@ -1,3 +1,4 @@
+using System.Text;
 using Evvovel.Core.Helpers;
 
 namespace Evvovel.Core.Tests;
@@ -57,9 +58,11 @@ public class DataAccessTests
         try
         {
             var file = Path.Combine(folder, "records");
-            await new SerializedFileRepository<T>(type, file).AddOrUpdateAsync(model, Guid.Empty);
+            var user = Guid.NewGuid();
+            await new SerializedFileRepository<T>(type, file).AddOrUpdateAsync(model, user);
             var reopened = new SerializedFileRepository<T>(type, file);
             var stored = await reopened.GetAsync(model.Id);
+            Assert.Equal(user, ((IAuditable)stored).CreatedBy); // loading keeps who created it
             await reopened.DeleteAsync(model.Id, Guid.Empty);
             Assert.Empty(await new SerializedFileRepository<T>(type, file).GetAllAsync());
             return stored;
@@ -111,6 +114,17 @@ public class DataAccessTests
         Assert.Same(logs, Repositories.GetDataReader<ErrorLog>());
         Assert.Same(logs, DataReaders.GetDataReader<ErrorLog>());
         Assert.Same(list, await DataReaderHelper.GetObject(list.Id, DataReaders.GetDataReader<ListRecord>()));
+    }
+
+    [Fact]
+    public void JsonHelper_BuildsOnlyTheLibrarysTypesNamedInTheText()
+    {
+        const string library = """{"Value": {"$type": "Evvovel.Core.Data.Shared.Address, Evvovel.Core", "City": "Paris"}}""";
+        const string other = """{"Value": {"$type": "System.Text.StringBuilder, System.Private.CoreLib", "Capacity": 32}}""";
+
+        Assert.Equal("Paris", Assert.IsType<Address>(library.DeserializeFromJson<SubscriberVariable>()!.Value).City);
+        Assert.IsNotType<StringBuilder>(other.DeserializeFromJson<SubscriberVariable>()!.Value);
+        Assert.IsNotType<StringBuilder>(((SubscriberVariable)other.DeserializeFromJson(typeof(SubscriberVariable))!).Value);
     }
 
     [Theory]

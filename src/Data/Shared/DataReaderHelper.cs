@@ -32,8 +32,9 @@ namespace Evvovel.Core.Data.Shared
             // The id is passed as the only argument, so the GetAsync that is found must take a
             // single Guid, or Invoke throws.
             Task? asyncCall = getAsync.Invoke(dataReader, new object[] { id }) as Task;
-            // Reading Result blocks until the task completes, so this call waits synchronously
-            // even though the method is async.
+            // Awaited first, so Result is read from a finished task without blocking, and a
+            // failure arrives as the reader's own exception.
+            await asyncCall.ConfigureAwait(false);
             return asyncCall.GetType().GetProperty("Result").GetValue(asyncCall);
 
         }

@@ -78,7 +78,7 @@ public sealed class ValidatorAttribute : Attribute
         // validator.
         IValidator objValidator = GetValidator(obj);
         if (objValidator == null)
-            throw new ValidationException("Validator for type " + obj.GetType().ToString() + " not found");
+            throw new ValidationException("Validator for type " + (obj?.GetType() ?? typeof(T)).ToString() + " not found");
         ValidationContext<T> context = new ValidationContext<T>(obj);
         var res = objValidator.Validate(context);
         // With throwing off, an invalid object just returns false and its errors are discarded.

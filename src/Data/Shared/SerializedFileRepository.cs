@@ -146,11 +146,19 @@ namespace Evvovel.Core.Data.Shared
                     models = XMLHelper.DeserializeDataContractXML<List<TModel>>(fileContent);
                 }
 
-                // Loading goes through AddOrUpdateAsync, which overwrites Created and CreatedBy
-                // with the load time and Guid.Empty for every record.
+                // Loading goes through AddOrUpdateAsync, which stamps Created and CreatedBy, so
+                // each record's stored values are put back after it is added.
                 foreach (TModel model in models)
                 {
+                    IAuditable audit = model as IAuditable;
+                    DateTime created = audit?.Created ?? default;
+                    Guid createdBy = audit?.CreatedBy ?? default;
                     await this.InMemoryRepository.AddOrUpdateAsync(model, Guid.Empty);
+                    if (audit != null)
+                    {
+                        audit.Created = created;
+                        audit.CreatedBy = createdBy;
+                    }
                 }
                 // Loaded is set only after every record is added, so an exception during
                 // deserialization leaves it false and the next call retries the load.

@@ -871,9 +871,19 @@ public static class ValidationRunner
     {
         var results = new List<IModelValidationResult>();
 
-        // TypesToValidate is read here without taking typesToValidateLock, and ToList takes a
-        // snapshot of the types at this moment.
-        var workQueue = TypesToValidate.Select<Type, Func<Task<List<IModelValidationResult>>>>(m => () => RunValidations(m)).ToList();
+        // A snapshot of TypesToValidate is taken under typesToValidateLock, so registrations made
+        // meanwhile do not change the list being read.
+        List<Type> typesToValidate;
+        try
+        {
+            typesToValidateLock.Wait();
+            typesToValidate = TypesToValidate.ToList();
+        }
+        finally
+        {
+            typesToValidateLock.Release();
+        }
+        var workQueue = typesToValidate.Select<Type, Func<Task<List<IModelValidationResult>>>>(m => () => RunValidations(m)).ToList();
 
         var parallelTaskRunner = new ParallelTaskRunner();
         // One failing type makes this await throw, following whatever ParallelTaskRunner does with
