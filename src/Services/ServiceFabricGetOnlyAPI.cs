@@ -2,7 +2,6 @@ using Evvovel.Core.Data.Shared;
 using Evvovel.Core.Helpers;
 using System;
 using System.Net.Http;
-using System.Net.Http.Headers;
 using System.Threading.Tasks;
 
 namespace Evvovel.Core.Services
