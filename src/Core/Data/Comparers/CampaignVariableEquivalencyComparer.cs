@@ -36,24 +36,24 @@ namespace Core.Data.Comparers
             else
             {
                 // otherwise both are non-null, so we are going to see if we can equate them
-                return object.Equals((dynamic)l, (dynamic)r);
+                return object.Equals(l, r);
             }
         }
 
         public override int GetHashCode(ICampaignVariable obj)
         {
-            int b = 0;
+            int seed = 0;
             if (obj is null)
             {
-                return b;
+                return seed;
             }
 
             List<int> ints = new List<int>();
             ints.Add(this.RepresentationComparer.GetHashCode(obj));
             // A null value contributes 0, matching Equals treating two null values as equal.
-            ints.Add(((dynamic)obj.GetValue())?.GetHashCode() ?? 0);
+            ints.Add(obj.GetValue()?.GetHashCode() ?? 0);
 
-            return HashCode.Combine(b, ints[0], ints[1]);
+            return HashCode.Combine(seed, ints[0], ints[1]);
         }
     }
 }

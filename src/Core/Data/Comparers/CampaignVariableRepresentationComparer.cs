@@ -57,12 +57,12 @@ namespace Core.Data.Comparers
 
         public override int GetHashCode(ICampaignVariable obj)
         {
-            int a = 0; // to make the hash code constant
+            int nullHash = 0; // to make the hash code constant
 
             // Null hashes to 0, consistent with two nulls being equal.
             if (obj is null)
             {
-                return a;
+                return nullHash;
             }
 
             int idHash = 0;
@@ -76,17 +76,17 @@ namespace Core.Data.Comparers
             // there IS an issue going on here as we are potentially returning the same hash code for Custom Campaign Variables for different
             //  values of the variable (which means equality would get violated) but the alternative of leaving it out for custom also violates.
             // both versions seem wrong, but the latter one is much more wrong so we'll go with the technically wrong compromise.
-            System.HashCode b;
+            System.HashCode hash;
             // HashCode is seeded per process, so these values must not be stored or compared
             // across runs.
-            b = default;
-            b.Add(obj.PredefinedFieldId.GetHashCode());
-            b.Add(idHash);
-            b.Add(obj.Scope.GetHashCode());
-            b.Add(obj.Instance.GetHashCode());
-            b.Add(obj.Language.GetHashCode());
+            hash = default;
+            hash.Add(obj.PredefinedFieldId.GetHashCode());
+            hash.Add(idHash);
+            hash.Add(obj.Scope.GetHashCode());
+            hash.Add(obj.Instance.GetHashCode());
+            hash.Add(obj.Language.GetHashCode());
        
-            return b.ToHashCode();
+            return hash.ToHashCode();
         }
     }
 }
