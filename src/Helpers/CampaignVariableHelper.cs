@@ -119,9 +119,7 @@ namespace Evvovel.Core.Helpers
         /// </summary>
         public static ICampaignVariable GetVariable(this List<ICampaignVariable> variables, PredefinedFieldRecord predefinedField, VariableScopes scope, LocalizationLanguageCode language = LocalizationLanguageCode.Unknown, int instance = 0)
         {
-            var variable = PredefinedFieldRecordHelper.GetVariable(predefinedField, variables ?? new List<ICampaignVariable>(), scope, language, instance);
-
-            return variable;
+            return PredefinedFieldRecordHelper.GetVariable(predefinedField, variables ?? new List<ICampaignVariable>(), scope, language, instance);
         }
 
         /// <summary>
@@ -148,8 +146,8 @@ namespace Evvovel.Core.Helpers
             else
             {
                 //create it           
-                var newvalue = PredefinedFieldRecordHelper.CreateVariable(predefinedField, scope, value, language: language, instance: instance);
-                variables.Add(newvalue);
+                var newVariable = PredefinedFieldRecordHelper.CreateVariable(predefinedField, scope, value, language: language, instance: instance);
+                variables.Add(newVariable);
             }
             // Returns the same list it was given, mutated in place, to allow chaining.
             return variables;
@@ -195,9 +193,9 @@ namespace Evvovel.Core.Helpers
             }
 
             //do the adds
-            foreach (var var in variablesToAdd)
+            foreach (var addVariable in variablesToAdd)
             {
-                var.DebugVariableSource = gotVariablesFrom;
+                addVariable.DebugVariableSource = gotVariablesFrom;
             }
             currentValues.AddRange(variablesToAdd);
 
@@ -317,8 +315,7 @@ namespace Evvovel.Core.Helpers
                         break;
                 }
             }
-            var result = StringHelper.ApplySubstitutionVariables(retval, replacements);
-            return result;
+            return StringHelper.ApplySubstitutionVariables(retval, replacements);
         }
         /// <summary>
         /// Returns the predefined field record this variable refers to, via the shared reader.
