@@ -125,7 +125,6 @@ namespace Evvovel.Core.Helpers
         /// </summary>
         public static bool IsDefaultOrEmpty(PredefinedFieldRecord field, dynamic value)
         {
-            var defaultGuid = default(Guid);
             switch (field.Type)
             {
                 case VariableFieldDataTypes.typeInt:
@@ -141,7 +140,7 @@ namespace Evvovel.Core.Helpers
                 case VariableFieldDataTypes.typeImage:
                     // The null check comes first, so a missing image id counts as empty as well as
                     // Guid.Empty.
-                    return value == null || value == defaultGuid;
+                    return value == null || value == default(Guid);
                 case VariableFieldDataTypes.typeLinkList:
                     return IsNullOrEmptyList(value);
                 case VariableFieldDataTypes.typeColor:
@@ -245,9 +244,9 @@ namespace Evvovel.Core.Helpers
                 return true;
             }
 
-            var add = (Address)val;
+            var address = (Address)val;
 
-            if (string.IsNullOrEmpty(add.Address1) && string.IsNullOrEmpty(add.Address2) && string.IsNullOrEmpty(add.City) && string.IsNullOrEmpty(add.State) && string.IsNullOrEmpty(add.Zip))
+            if (string.IsNullOrEmpty(address.Address1) && string.IsNullOrEmpty(address.Address2) && string.IsNullOrEmpty(address.City) && string.IsNullOrEmpty(address.State) && string.IsNullOrEmpty(address.Zip))
             {
                 return true;
             }
