@@ -20,7 +20,7 @@ namespace Core.Data.Shared.CustomValidators.Internals
                 id = gid.Id;
             }
 
-            IModelValidationResult intermediateValidationResult = new ModelValidationResult()
+            return new ModelValidationResult()
             {
                 Id = id,
                 ResultType = resultType,
@@ -29,7 +29,6 @@ namespace Core.Data.Shared.CustomValidators.Internals
                 ModelType = model?.GetType(),
                 ResultSeverity = severity
             };
-            return intermediateValidationResult;
         }
 
         /// <summary>
@@ -46,7 +45,7 @@ namespace Core.Data.Shared.CustomValidators.Internals
                 id = gid.Id;
             }
 
-            IModelValidationResult<TModel> intermediateValidationResult = new ModelValidationResult<TModel>()
+            return new ModelValidationResult<TModel>()
             {
                 Id = id,
                 ResultType = resultType,
@@ -54,7 +53,6 @@ namespace Core.Data.Shared.CustomValidators.Internals
                 ModelType = model?.GetType(),
                 ResultSeverity = severity
             };
-            return intermediateValidationResult;
         }
     }
 }
