@@ -150,10 +150,10 @@ public static class ReflectionHelpers
         target.GetType().GetProperties().Where(x => x.CanWrite).ToList().ForEach(prop =>
         {
             //Get instance of the property in object
-            var t = source.GetType().GetProperty(prop.Name);
-            if (t != null)
+            var sourceProperty = source.GetType().GetProperty(prop.Name);
+            if (sourceProperty != null)
             {
-                var value = t.GetValue(source, null);
+                var value = sourceProperty.GetValue(source, null);
                 target.GetType().GetProperty(prop.Name)!.SetValue(target, value, null);
             }
         });
@@ -176,9 +176,7 @@ public static class ReflectionHelpers
         await task.ConfigureAwait(false);
 
         var resultProperty = task.GetType().GetProperty("Result");
-        var funcReturnType = resultProperty?.GetValue(task);
-
-        return funcReturnType;
+        return resultProperty?.GetValue(task);
     }
 
     /// <summary>
