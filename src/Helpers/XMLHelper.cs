@@ -26,17 +26,17 @@ public static class XMLHelper
         string serializedString;
         // The reader wraps the same stream, so it reads back exactly what the serializer wrote
         // once the position is rewound.
-        using (var str = new MemoryStream())
-        using (var reader = new StreamReader(str))
+        using (var stream = new MemoryStream())
+        using (var reader = new StreamReader(stream))
         {
             // Create DataContractSerializer.
             DataContractSerializer contractSerializer = new DataContractSerializer(obj.GetType());
 
             // Write XML to memory stream.
-            contractSerializer.WriteObject(str, obj);
+            contractSerializer.WriteObject(stream, obj);
 
             // Stream position.
-            str.Position = 0;
+            stream.Position = 0;
 
             // Read serialized XML.
             serializedString = reader.ReadToEnd();
@@ -58,9 +58,7 @@ public static class XMLHelper
         memoryStream.Position = 0;
 
         var serializer = new DataContractSerializer(toType);
-        var deserialized = serializer.ReadObject(memoryStream);
-
-        return deserialized;
+        return serializer.ReadObject(memoryStream);
     }
 
     /// <summary>
@@ -75,9 +73,7 @@ public static class XMLHelper
         memoryStream.Position = 0;
 
         var serializer = new DataContractSerializer(typeof(T));
-        var deserialized = (T)serializer.ReadObject(memoryStream);
-
-        return deserialized;
+        return (T)serializer.ReadObject(memoryStream);
     }
 
     /// <summary>
@@ -92,13 +88,13 @@ public static class XMLHelper
 
         // Uses the runtime type, so the output root matches the actual object; a null obj throws
         // here.
-        XmlSerializer x = new XmlSerializer(obj.GetType());
+        XmlSerializer serializer = new XmlSerializer(obj.GetType());
         // The UTF-8 writer makes the XML declaration say utf-8 instead of the utf-16 a plain
         // StringWriter would report.
         using (var textWriter = new Utf8StringWriter())
         using (var writer = XmlWriter.Create(textWriter))
         {
-            x.Serialize(writer, obj);
+            serializer.Serialize(writer, obj);
             // Read inside the using block because the XmlWriter must flush into the text writer
             // first; reading after disposal also works, but reading before flush can return
             // partial XML.
@@ -110,20 +106,16 @@ public static class XMLHelper
 
     public static object DeserializeGenericXML(this string xml, Type objectType)
     {
-        XmlSerializer der = new XmlSerializer(objectType);
+        XmlSerializer serializer = new XmlSerializer(objectType);
         using StringReader sr = new StringReader(xml);
-        var obj = der.Deserialize(sr);
-
-        return obj;
+        return serializer.Deserialize(sr);
     }
 
     public static T DeserializeGenericXML<T>(this string xml)
     {
-        XmlSerializer der = new XmlSerializer(typeof(T));
+        XmlSerializer serializer = new XmlSerializer(typeof(T));
         using StringReader sr = new StringReader(xml);
-        var obj = (T)der.Deserialize(sr);
-
-        return obj;
+        return (T)serializer.Deserialize(sr);
     }
 
     /// <summary>
