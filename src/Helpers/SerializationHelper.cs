@@ -23,7 +23,7 @@ public static class SerializationHelper
         else if (serializationType == SerializationType.Xml)
             serializedData = model.SerializeToGenericXML<TModel>();
         else if (serializationType == SerializationType.Json)
-            serializedData = JsonHelper.SerializeToJson((object)model);
+            serializedData = JsonHelper.SerializeToJson(model);
         else
             throw new InvalidOperationException(
                 $"Serialization of type {serializationType} is not supported");
