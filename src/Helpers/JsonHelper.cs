@@ -149,7 +149,7 @@ namespace Evvovel.Core.Helpers
             {
                 try
                 {
-                    var obj = JToken.Parse(strInput);
+                    JToken.Parse(strInput);
                     return true;
                 }
                 catch (JsonReaderException)
