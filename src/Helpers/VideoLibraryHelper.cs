@@ -24,16 +24,16 @@ public static class VideoLibraryHelper
             return String.Empty;
         }
 
-        var thumbnailURLWithRoot = videoRecord.GetThumbnailURLWithoutRoot();
+        var thumbnailURLWithoutRoot = videoRecord.GetThumbnailURLWithoutRoot();
 
         // Versions above 1 add a query string so caches fetch the new file; version 0 or 1 gives a
         // bare link, for example version 3 yields "thumb?version=3".
         if (videoRecord.Version > 1)
         {
-            return $"{baseUrl}/videos/{thumbnailURLWithRoot}?version={videoRecord.Version}";
+            return $"{baseUrl}/videos/{thumbnailURLWithoutRoot}?version={videoRecord.Version}";
         }
 
-        return baseUrl + "/videos/" + thumbnailURLWithRoot;
+        return baseUrl + "/videos/" + thumbnailURLWithoutRoot;
     }
 
     /// <summary>
@@ -52,15 +52,15 @@ public static class VideoLibraryHelper
             return String.Empty;
         }
 
-        var captionsURLWithRoot = videoRecord.GetVttURLWithoutRoot(localizationCode);
+        var captionsURLWithoutRoot = videoRecord.GetVttURLWithoutRoot(localizationCode);
 
         // Follows the same version rule as thumbnails so captions and thumbnails update together.
         if (videoRecord.Version > 1)
         {
-            return $"{baseUrl}/videos/{captionsURLWithRoot}?version={videoRecord.Version}";
+            return $"{baseUrl}/videos/{captionsURLWithoutRoot}?version={videoRecord.Version}";
         }
 
-        return baseUrl + "/videos/" + captionsURLWithRoot;
+        return baseUrl + "/videos/" + captionsURLWithoutRoot;
     }
 
     public static string GetAbsoluteVttURL(string baseUrl, Guid videoId, LocalizationLanguageCode localizationCode, int version)
