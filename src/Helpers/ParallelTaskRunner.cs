@@ -278,12 +278,12 @@ namespace Evvovel.Core.Helpers
             foreach (var taskDetail in allTasksList) results.Add(taskDetail.Task);
             if (Configuration.NumberOfTimesToRetryFaultedTasks > 0)
             {
-                totalTaskLength = 0;
+                var retryAttempt = 0;
                 var maxDegreeOfParallelism = Configuration.MaxDegreeOfParallelism;
-                while (Configuration.NumberOfTimesToRetryFaultedTasks - totalTaskLength > 0)
+                while (Configuration.NumberOfTimesToRetryFaultedTasks - retryAttempt > 0)
                 {
                     if (Configuration.CancellationTokenSource?.IsCancellationRequested ?? false) break;
-                    totalTaskLength++;
+                    retryAttempt++;
                     // When nothing is faulted, the loop still counts the attempt but does no work,
                     // so it ends after NumberOfTimesToRetryFaultedTasks passes.
                     if (results.Count(m => m.IsFaulted) > 0)
@@ -292,7 +292,7 @@ namespace Evvovel.Core.Helpers
                         // never drops below 1. For example, with 8 the first retry uses 4 and the
                         // second uses 2. The configured value is put back after the retry passes.
                         var updatedMax = Math.Max(1, (int)Math.Floor(maxDegreeOfParallelism /
-                            (totalTaskLength + 1.0)));
+                            (retryAttempt + 1.0)));
                         Configuration.MaxDegreeOfParallelism = updatedMax;
                         // The factories are passed in allTasksList order, which matches results
                         // index for index. That lets RetryFaultedTasks map each faulted task back
