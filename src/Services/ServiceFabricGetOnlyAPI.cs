@@ -53,10 +53,10 @@ namespace Evvovel.Core.Services
             // position 0 is not treated as a query start, so the path is appended after it.
             if (idx > 0)
             {
-                string part1 = stem.Substring(0, idx);
-                string part2 = stem.Substring(idx);
+                string beforeQuery = stem.Substring(0, idx);
+                string query = stem.Substring(idx);
 
-                stem = part1 + serializationPath + part2;
+                stem = beforeQuery + serializationPath + query;
             }
             else
             {
