@@ -12,9 +12,9 @@ namespace Evvovel.Core.Services
     public interface IServiceFabricAPI<T>
     {
         /// <summary>
-        /// The parameter named id is a full item of type T, and the method returns a T.
+        /// The parameter itemToAdd is a full item of type T, and the method returns a T.
         /// </summary>
-        Task<T> AddOrUpdateAsync(T id, SerializationType serializationType = SerializationType.Unknown);
+        Task<T> AddOrUpdateAsync(T itemToAdd, SerializationType serializationType = SerializationType.Unknown);
         Task<bool> LogAsync(T itemToLog, SerializationType serializationType = SerializationType.Unknown);
         /// <summary>
         /// Records are deleted and fetched by Guid, not by T.
