@@ -72,7 +72,7 @@ public static class ApiObjectExtensions
 
             return returnValue;
         }
-        else if (jToken as JValue is JValue jValue)
+        else if (jToken is JValue jValue)
         {
             // This means we are at a leaf property (which has a value assocated with it) so just return
             // this JObject's path to its value
