@@ -264,14 +264,14 @@ public static class ExternalDependencyValidatorHelper
             // appears in the message.
             while(enumerator.MoveNext())
             {
-                var query = enumerator.Current;
-                if (query is Guid queryGuid)
+                var element = enumerator.Current;
+                if (element is Guid elementGuid)
                 {
-                    results.Add(queryGuid);
+                    results.Add(elementGuid);
                 }
                 else
                 {
-                    error = $"Unable to check external id reference, Found enumerable, but a value in the enumerable is not a GUID. Value found is {query}";
+                    error = $"Unable to check external id reference, Found enumerable, but a value in the enumerable is not a GUID. Value found is {element}";
                 }
             }
         }
