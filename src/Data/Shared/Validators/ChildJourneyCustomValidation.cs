@@ -46,8 +46,7 @@ public static class ChildJourneyCustomValidation
                 {
                     if (!model.AvailableLanguages.Any(m => m == localizationData.Language))
                     {
-                        ModelValidationResult<ChildJourney> item = ModelValidationResult.CreateInfo(model, ValidationResultType.Custom, $"Localization {localizationData.Language} is defined on the journey but the child journey does not support it");
-                        results.Add(item);
+                        results.Add(ModelValidationResult.CreateInfo(model, ValidationResultType.Custom, $"Localization {localizationData.Language} is defined on the journey but the child journey does not support it"));
                     }
                 }
                 // Missing episodes are recorded as failures and left out of this list. The
@@ -76,7 +75,7 @@ public static class ChildJourneyCustomValidation
                     }
                     foreach (VideoOverride customOverride in model.CustomVideos)
                     {
-                        if (!episodes.Any((JourneyEpisodeTemplate_Video m) => m.Id == customOverride.Episode))
+                        if (!episodes.Any(m => m.Id == customOverride.Episode))
                         {
                             ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Video Override for episode {customOverride} is defined, but that episode does not exist in the journey");
                         }
@@ -97,7 +96,7 @@ public static class ChildJourneyCustomValidation
                 {
                     foreach (LocalizationLanguageCode localization in model.AvailableLanguages)
                     {
-                        if (messagingNumberRecord.CoreMessages.Any((MessagingNumberCoreMessages m) => m.Language == localization) == false)
+                        if (messagingNumberRecord.CoreMessages.Any(m => m.Language == localization) == false)
                         {
                             ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Messaging number with id: {messagingNumberRecord.Id}, name: {messagingNumberRecord.Name} does not have core messages localized for {localization} ");
                         }
@@ -106,23 +105,22 @@ public static class ChildJourneyCustomValidation
                             // The group is looked up only when opt-in is required, and it is
                             // looked up again for each language.
                             MessagingNumberMessageGroup messagingGroup = messagingNumberRecord.GetGroup(model.MessagingNumberGroupId);
-                            if (messagingGroup.Messages.Any((MessagingNumberMessageGroupMessages m) => m.Language == localization) == false)
+                            if (messagingGroup.Messages.Any(m => m.Language == localization) == false)
                             {
                                 ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Messaging number with id: {messagingNumberRecord.Id}, name: {messagingNumberRecord.Name} opt-in group id: {messagingGroup.Id} name: {messagingGroup.Name} does not have opt-in localized for {localization} ");
                             }
                         }
                         // A journey without localization data defines no language, so each
                         // offered language fails here.
-                        if (journey.LocalizationData?.Any((JourneyLocalization m) => m.Language == localization) != true)
+                        if (journey.LocalizationData?.Any(m => m.Language == localization) != true)
                         {
-                            ModelValidationResult<ChildJourney> item2 = ModelValidationResult.CreateFailure(model, ValidationResultType.Custom, $"Localization {localization} has not been defined for journey but is marked as available by the child journey");
-                            results.Add(item2);
+                            results.Add(ModelValidationResult.CreateFailure(model, ValidationResultType.Custom, $"Localization {localization} has not been defined for journey but is marked as available by the child journey"));
                         }
-                        foreach (JourneyEpisodeTemplate_Video episode2 in episodes)
+                        foreach (JourneyEpisodeTemplate_Video episode in episodes)
                         {
-                            if (episode2.LocalizationData?.Any((JourneyEpisodeTemplate_Video_Localization m) => m.Language == localization) != true)
+                            if (episode.LocalizationData?.Any(m => m.Language == localization) != true)
                             {
-                                ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Episode in the journey with id: {episode2.Id}, name: {episode2.Name} is not localized for {localization}");
+                                ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Episode in the journey with id: {episode.Id}, name: {episode.Name} is not localized for {localization}");
                             }
                         }
                         // This call sits inside the language loop, so the hierarchy is read once
@@ -130,7 +128,7 @@ public static class ChildJourneyCustomValidation
                         EntityInheritableData inheritedData = await BusinessEntityHierarchyHelper.GetInheritedDataFromHierarchy(businessEntity, businessEntityReader);
                         // Footer links are required per language only when the hierarchy defines
                         // some for at least one language. No links at all passes.
-                        if (inheritedData?.LocalizedCustomization?.Any() == true && inheritedData?.LocalizedCustomization?.Any((EntityLocalizedInheritableData m) => m.Localization == localization) == false)
+                        if (inheritedData?.LocalizedCustomization?.Any() == true && inheritedData?.LocalizedCustomization?.Any(m => m.Localization == localization) == false)
                         {
                             ValidationRunnerHelper.AddCustomFailureMessage(model, results, $"Business Entity hierarchy has footer links, but none were fond for {localization}");
                         }
@@ -146,9 +144,9 @@ public static class ChildJourneyCustomValidation
         // prevent it.
         if (!results.Any())
         {
-            ModelValidationResult<ChildJourney> item3 = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
-            item3.IsValid = true;
-            results.Add(item3);
+            ModelValidationResult<ChildJourney> result = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
+            result.IsValid = true;
+            results.Add(result);
         }
         return results;
     }

@@ -32,7 +32,7 @@ public static class JourneyCustomValidation
                 }
                 else if (journeyGroup.FormDefinition != null && journeyGroup.FormDefinition.DropDowns != null && journeyGroup.FormDefinition.DropDowns.Any())
                 {
-                    if (journeyGroup.FormDefinition.GetAllPossibleJourneys()?.FirstOrDefault((JourneyFormValues m) => m.IsEquivalentTo(model.JourneyGroupFormValues)) == null)
+                    if (journeyGroup.FormDefinition.GetAllPossibleJourneys()?.FirstOrDefault(m => m.IsEquivalentTo(model.JourneyGroupFormValues)) == null)
                     {
                         ValidationRunnerHelper.AddCustomWarningMessage(model, results, "Form values do not match what the journey group says is supports");
                     }
@@ -56,17 +56,16 @@ public static class JourneyCustomValidation
                 // an episode, checked next, is a failure.
                 foreach (JourneyEpisodeTemplate_Video_Localization localizationData in episode.LocalizationData)
                 {
-                    if (!model.LocalizationData.Any((JourneyLocalization m) => m.Language == localizationData.Language))
+                    if (!model.LocalizationData.Any(m => m.Language == localizationData.Language))
                     {
                         ValidationRunnerHelper.AddCustomInfoMessage(model, results, $"Localization {localizationData.Language} is defined on the episode {episode.Id} - {episode.Name} but the journey does not support it");
                     }
                 }
-                foreach (JourneyLocalization localizationData2 in model.LocalizationData)
+                foreach (JourneyLocalization localizationData in model.LocalizationData)
                 {
-                    if (!episode.LocalizationData.Any((JourneyEpisodeTemplate_Video_Localization m) => m.Language == localizationData2.Language))
+                    if (!episode.LocalizationData.Any(m => m.Language == localizationData.Language))
                     {
-                        ModelValidationResult<Journey> item = ModelValidationResult.CreateFailure(model, ValidationResultType.Custom, $"Localization {localizationData2.Language} has not been defined for episode {episode.Id} - {episode.Name} but the journey says it supports it");
-                        results.Add(item);
+                        results.Add(ModelValidationResult.CreateFailure(model, ValidationResultType.Custom, $"Localization {localizationData.Language} has not been defined for episode {episode.Id} - {episode.Name} but the journey says it supports it"));
                     }
                 }
             }
@@ -79,9 +78,9 @@ public static class JourneyCustomValidation
         // nothing at all was recorded.
         if (!results.Any())
         {
-            ModelValidationResult<Journey> item2 = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
-            item2.IsValid = true;
-            results.Add(item2);
+            ModelValidationResult<Journey> result = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
+            result.IsValid = true;
+            results.Add(result);
         }
         return results;
     }
