@@ -47,9 +47,9 @@ public static class JourneyEpisodeGroupCustomValidation
         // Valid only when nothing was recorded, including no exception warning.
         if (!results.Any())
         {
-            var r = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
-            r.IsValid = true;
-            results.Add(r);
+            var result = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
+            result.IsValid = true;
+            results.Add(result);
         }
 
         return results;

@@ -62,9 +62,9 @@ public static class JourneyGroupCustomValidation
 
         if (!results.Any())
         {
-            var r = ModelValidationResult.CreateBaseResult<JourneyGroupEF>(model, ValidationResultType.Custom, ValidationResultSeverity.None);
-            r.IsValid = true;
-            results.Add(r);
+            var result = ModelValidationResult.CreateBaseResult<JourneyGroupEF>(model, ValidationResultType.Custom, ValidationResultSeverity.None);
+            result.IsValid = true;
+            results.Add(result);
         }
 
         return results;

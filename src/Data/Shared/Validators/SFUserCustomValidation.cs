@@ -58,9 +58,9 @@ public static class SFUserCustomValidation
 
         if (!results.Any())
         {
-            var r = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
-            r.IsValid = true;
-            results.Add(r);
+            var result = ModelValidationResult.CreateBaseResult(model, ValidationResultType.Custom, ValidationResultSeverity.None);
+            result.IsValid = true;
+            results.Add(result);
         }
 
         return results;
