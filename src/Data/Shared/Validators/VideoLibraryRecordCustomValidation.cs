@@ -30,18 +30,18 @@ namespace Evvovel.Core.Data.Shared.Validators
             try
             {
                 IDataReader<BusinessEntity> businessEntityReader = ValidationRunner.GetDataReader<BusinessEntity>();
-                IDataReader<Journey> masterCampaignReader = ValidationRunner.GetDataReader<Journey>();
+                IDataReader<Journey> journeyReader = ValidationRunner.GetDataReader<Journey>();
                 IDataReader<JourneyEpisodeGroupEF> journeyEpisodeGroupEFReader = ValidationRunner.GetDataReader<JourneyEpisodeGroupEF>();
                 IDataReader<JourneyEpisodeTemplate_Video> episodeReader = ValidationRunner.GetDataReader<JourneyEpisodeTemplate_Video>();
-                IDataReader<ChildJourney> channelReader = ValidationRunner.GetDataReader<ChildJourney>();
+                IDataReader<ChildJourney> childJourneyReader = ValidationRunner.GetDataReader<ChildJourney>();
                 // The && chain stops at the first reader that fails its check, so only the first
                 // failing reader is recorded. The result is discarded on purpose and the checks
                 // below still run.
                 _ = ValidationRunnerHelper.CheckReader(model, businessEntityReader, results) &&
-                    ValidationRunnerHelper.CheckReader(model, masterCampaignReader, results) &&
+                    ValidationRunnerHelper.CheckReader(model, journeyReader, results) &&
                     ValidationRunnerHelper.CheckReader(model, journeyEpisodeGroupEFReader, results) &&
                     ValidationRunnerHelper.CheckReader(model, episodeReader, results) &&
-                    ValidationRunnerHelper.CheckReader(model, channelReader, results);
+                    ValidationRunnerHelper.CheckReader(model, childJourneyReader, results);
 
                 // An empty ParentEntityId skips the parent lookup entirely, so a record with no
                 // parent raises no parent warning.
@@ -53,7 +53,7 @@ namespace Evvovel.Core.Data.Shared.Validators
                     }
                     else if(model.ParentEntityType == MediaParentEntityType.Journey)
                     {
-                        results.AddRange(await ValidateReference(model, masterCampaignReader));
+                        results.AddRange(await ValidateReference(model, journeyReader));
                     }
                     else if (model.ParentEntityType == MediaParentEntityType.EpisodeGroup)
                     {
@@ -65,7 +65,7 @@ namespace Evvovel.Core.Data.Shared.Validators
                     }
                     else if (model.ParentEntityType == MediaParentEntityType.ChildJourney)
                     {
-                        results.AddRange(await ValidateReference(model, channelReader));
+                        results.AddRange(await ValidateReference(model, childJourneyReader));
                     }
                     else if(model.ParentEntityType == MediaParentEntityType.Repcast)
                     {
