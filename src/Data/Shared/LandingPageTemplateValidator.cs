@@ -15,9 +15,9 @@ public class LandingPageTemplateValidator : AbstractValidator<LandingPageTemplat
         RuleFor(x => x.Version).NotEqual(0);
         // ComponentType is required only when the template is a component; page templates may
         // leave it at its default.
-        When(p => p.Type.Equals(TemplateType.Component), mc);
+        When(p => p.Type.Equals(TemplateType.Component), ComponentTypeRules);
 
-        void mc()
+        void ComponentTypeRules()
         {
             // NotEmpty on an enum fails on its default value, so the zero member of
             // LandingPageComponentType is not accepted.
