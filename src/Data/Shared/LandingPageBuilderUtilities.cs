@@ -511,10 +511,10 @@ public class LandingPageComponentVideoBuilder : ILandingPageComponentBuilder
         return this;
     }
 
-    public LandingPageComponentVideoBuilder WithVideoSizes(List<VideoLibrarySize> urls)
+    public LandingPageComponentVideoBuilder WithVideoSizes(List<VideoLibrarySize> videoSizes)
     {
         // Replaces any earlier size list entirely.
-        _component.VideoSizes = urls;
+        _component.VideoSizes = videoSizes;
         return this;
     }
 
