@@ -134,8 +134,7 @@ namespace Evvovel.Core.Data.Shared
                 }
             }
 
-            var sizeObj = new VideoLibrarySize() { Size = size, Url = filename };
-            Sizes.Add(sizeObj);
+            Sizes.Add(new VideoLibrarySize() { Size = size, Url = filename });
         }
     }
 
