@@ -40,7 +40,7 @@ public static class ValidationRunnerHelper
     {
         // Failures are tagged Custom, unlike the CustomInline type used for type-mismatch
         // errors in ValidationRunner.
-        var item = ModelValidationResult.CreateFailure(model, ValidationResultType.Custom, message); ;
+        var item = ModelValidationResult.CreateFailure(model, ValidationResultType.Custom, message);
         results.Add(item);
     }
 
@@ -55,7 +55,7 @@ public static class ValidationRunnerHelper
     {
         // Warnings are tagged Custom, just like failures and info messages from this
         // class.
-        var item = ModelValidationResult.CreateWarning(model, ValidationResultType.Custom, message); ;
+        var item = ModelValidationResult.CreateWarning(model, ValidationResultType.Custom, message);
         results.Add(item);
     }
 
@@ -70,7 +70,7 @@ public static class ValidationRunnerHelper
     {
         // Info messages are tagged Custom, just like failures and warnings from this
         // class.
-        var item = ModelValidationResult.CreateInfo(model, ValidationResultType.Custom, message); ;
+        var item = ModelValidationResult.CreateInfo(model, ValidationResultType.Custom, message);
         results.Add(item);
     }
 }
