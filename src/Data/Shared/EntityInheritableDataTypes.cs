@@ -113,7 +113,6 @@ namespace Evvovel.Core.Data.Shared
             this.HeaderColor = this.HeaderColor ?? parent?.HeaderColor;
             this.VideoBackgroundColor = this.VideoBackgroundColor ?? parent?.VideoBackgroundColor;
             this.BrandName = this.BrandName ?? parent?.BrandName;
-            this.BrandName = this.BrandName ?? parent?.BrandName;
             this.Copyright = this.Copyright ?? parent?.Copyright;
             this.MessagingSenderAlphaCode = this.MessagingSenderAlphaCode ?? parent?.MessagingSenderAlphaCode;
             this.Website = this.Website ?? parent?.Website;
