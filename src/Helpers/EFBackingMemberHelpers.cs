@@ -67,20 +67,20 @@ namespace Evvovel.Core.Helpers
 
             if (strField == null && strProperty == null)
             {
+                strField = fields.FirstOrDefault(m => m.Name == backingName);
+                strProperty = properties.FirstOrDefault(m => m.Name == backingName);
+
                 // A member of that name that is not a string is reported below rather than searched
                 // for further up.
-                if (type.BaseType != null && !fields.Any(m => m.Name == backingName) && !properties.Any(m => m.Name == backingName))
+                if (type.BaseType != null && strField == null && strProperty == null)
                 {
                     return GetBackingMember(type.BaseType, property);
                 }
-                strField = fields.FirstOrDefault(m => m.Name == backingName);
 
                 if (strField != null)
                 {
                     throw new System.ArgumentException($"The backing field of {property.Name} in {property.DeclaringType.Name} must be a string");
                 }
-
-                strProperty = properties.FirstOrDefault(m => m.Name == backingName);
 
                 if (strProperty != null)
                 {
